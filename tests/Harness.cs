@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the start does, on PlayerPrefs of the test's own, and drives it with the
+/// start's typed commands; what the game printed is kept in Lines.
+/// </summary>
+public static class Harness
+{
+	public static List<string> Lines = new List<string>();
+
+	// A new start: fresh engine, GameVO read again from the saved settings. keepPrefs false
+	// begins with nothing saved.
+	public static void Start(bool keepPrefs = false, params (string key, int value)[] saved)
+	{
+		Engine.Reset();
+		string file = Path.Combine(Path.GetTempPath(), "coffin-tests-prefs.txt");
+		if (!keepPrefs) File.Delete(file);
+		PlayerPrefs.FilePath = file;
+		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
+		typeof(GameVO).TypeInitializer.Invoke(null, null);
+		Lines.Clear();
+		Engine.Output = Lines.Add;
+		Program.Start();
+		Engine.Run(Program.SecondsPerLine);
+	}
+
+	public static void Do(params string[] commands)
+	{
+		foreach (string c in commands)
+		{
+			Program.Command(c);
+			Engine.Run(Program.SecondsPerLine);
+		}
+	}
+
+	// Opens the game scene on a level, as the level map's button does, and waits for the coffin.
+	public static void OpenLevel(int level)
+	{
+		GameVO.currentBigLevel = level <= 33 ? 1 : level <= 59 ? 2 : 3;
+		LevelManager.nowLevel = level;
+		SceneManager.instance.StartCoroutine(SceneManager.instance.loadLevel("zGameScene"));
+		Settle();
+	}
+
+	// Presses one key a move and waits each time until the coffin can move again.
+	public static void Keys(string route)
+	{
+		foreach (char k in route)
+		{
+			Input.Press(k == 'U' ? "up" : k == 'D' ? "down" : k == 'L' ? "left" : k == 'R' ? "right" : k.ToString().ToLowerInvariant());
+			Settle();
+		}
+	}
+
+	public static void Settle()
+	{
+		Engine.Frame();
+		for (int i = 0; i < 600 && (GameControl.instance == null || GameControl.instance.isPaused); i++) Engine.Frame();
+	}
+
+	public static bool Saw(string line) { return Lines.Contains(line); }
+	public static string Last(string prefix) { return Lines.LastOrDefault(l => l.StartsWith(prefix)); }
+}
