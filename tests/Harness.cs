@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -23,7 +24,14 @@ public static class Harness
 		if (!keepPrefs) File.Delete(file);
 		PlayerPrefs.FilePath = file;
 		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
-		typeof(GameVO).TypeInitializer.Invoke(null, null);
+		// GameVO reads the saved flags once a process; a start here reads them again.
+		GameVO.isEnabledSound = PlayerPrefs.GetInt("isEnabledSound", 1) == 1;
+		GameVO.isbigLevel2AnimationShown = PlayerPrefs.GetInt("isbigLevel2AnimationShown") == 1;
+		GameVO.isbigLevel3AnimationShown = PlayerPrefs.GetInt("isbigLevel3AnimationShown") == 1;
+		GameVO.isRated = GameVO.is225Rated = GameVO.isShared = GameVO.isBuyLevel3 = false;
+		GameVO.isOpenAch = GameVO.isShowBuyAlertInThisGame = false;
+		GameVO.currentBigLevel = 1;
+		if (PlayerPrefs.GetInt("currentLevel") == 0) PlayerPrefs.SetInt("currentLevel", 1);
 		Lines.Clear();
 		Engine.Output = Lines.Add;
 		Program.Start();
@@ -63,6 +71,20 @@ public static class Harness
 		Engine.Frame();
 		for (int i = 0; i < 600 && (GameControl.instance == null || GameControl.instance.isPaused); i++) Engine.Frame();
 	}
+
+	// Runs the start as its own process in the folder, with the lines as its input.
+	public static string RunPlayer(string folder, string input)
+	{
+		ProcessStartInfo info = new ProcessStartInfo(Path.Combine(System.AppContext.BaseDirectory, "Player")) { WorkingDirectory = folder, RedirectStandardInput = true, RedirectStandardOutput = true };
+		using Process p = Process.Start(info);
+		p.StandardInput.Write(input);
+		p.StandardInput.Close();
+		string output = p.StandardOutput.ReadToEnd();
+		p.WaitForExit();
+		return output;
+	}
+
+	public static UIButton ButtonOf(string name) { return (UIButton)GameObject.Find(name).GetComponent(typeof(UIButton)); }
 
 	public static bool Saw(string line) { return Lines.Contains(line); }
 	public static string Last(string prefix) { return Lines.LastOrDefault(l => l.StartsWith(prefix)); }

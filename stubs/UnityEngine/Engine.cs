@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		public static void LoadScene(string name)
 		{
-			foreach (GameObject o in objects.Where(o => !o.kept).ToList()) Object.Destroy(o);
+			foreach (GameObject o in objects.Where(o => !o.transform.root.gameObject.kept).ToList()) Object.Destroy(o);
 			objects.RemoveAll(o => o.destroyed);
 			building++;
 			try { scenes[name](); }
