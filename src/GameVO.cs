@@ -69,7 +69,7 @@ public class GameVO
 
 	public static void ShowHaveToShare ()
 	{
-		PhoneServices.Share(0, "have to share");
+		PhoneServices.Alert("have to share");
 	}
 
 	public static void showBuyAlert ()

@@ -53,16 +53,20 @@ public static class Harness
 		GameVO.currentBigLevel = level <= 33 ? 1 : level <= 59 ? 2 : 3;
 		LevelManager.nowLevel = level;
 		SceneManager.instance.StartCoroutine(SceneManager.instance.loadLevel("zGameScene"));
+		Engine.Run(0.1f);
 		Settle();
 	}
 
-	// Presses one key a move and waits each time until the coffin can move again.
+	// Presses one key a move and waits each time until the coffin can move again; after the
+	// last one the frames run on for a win or a fall to finish.
 	public static void Keys(string route)
 	{
-		foreach (char k in route)
+		for (int n = 0; n < route.Length; n++)
 		{
+			char k = route[n];
 			Input.Press(k == 'U' ? "up" : k == 'D' ? "down" : k == 'L' ? "left" : k == 'R' ? "right" : k.ToString().ToLowerInvariant());
-			Settle();
+			if (n == route.Length - 1) Engine.Run(3);
+			else Settle();
 		}
 	}
 
@@ -71,6 +75,14 @@ public static class Harness
 		Engine.Frame();
 		for (int i = 0; i < 600 && (GameControl.instance == null || GameControl.instance.isPaused); i++) Engine.Frame();
 	}
+
+	// Each level's winning route, from the test data.
+	public static string[] Routes()
+	{
+		return File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "data", "routes.txt"));
+	}
+
+	public static string Route(int level) { return Routes().Select(l => l.Split(' ')).First(w => w[0] == level.ToString())[1]; }
 
 	// Runs the start as its own process in the folder, with the lines as its input.
 	public static string RunPlayer(string folder, string input)

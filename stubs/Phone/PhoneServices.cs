@@ -11,6 +11,8 @@ public static class PhoneServices
 
 	public static void Share(int network, string message) { Engine.Print("service share network " + network + ": " + message); }
 
+	public static void Alert(string message) { Engine.Print("service alert " + message); }
+
 	// The store never answers paid here.
 	public static bool Buy(string item)
 	{
