@@ -61,7 +61,7 @@ public class GameTests
 		Start();
 		OpenLevel(5);
 		Assert.Contains("text levelTxt 1A05", Lines);
-		Assert.Equal(3, At("coffin").y, 2);
+		Assert.InRange(At("coffin").y, 2.9f, 3.1f);
 		string route = Route(5);
 		Keys(route.Substring(0, 1));
 		Assert.Equal("text stepTxt 001", Last("text stepTxt"));

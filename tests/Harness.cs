@@ -70,8 +70,10 @@ public static class Harness
 		}
 	}
 
+	// Two frames first: a swipe's touch begins in one and moves in the next.
 	public static void Settle()
 	{
+		Engine.Frame();
 		Engine.Frame();
 		for (int i = 0; i < 600 && (GameControl.instance == null || GameControl.instance.isPaused); i++) Engine.Frame();
 	}
