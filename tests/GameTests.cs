@@ -234,4 +234,23 @@ public class GameTests
 		Do("tap pauseBtn", "tap replayBtn");
 		Assert.DoesNotContain("service alert have to share", Lines);
 	}
+
+	// Where a coffin standing on cell (i, j) is drawn.
+	static void AssertStandsOn(int i, int j)
+	{
+		Vector3 p = At("coffin");
+		Assert.Equal((-3 * j + 7.5f, 3 * i - 16.5f), ((float)System.Math.Round(p.x, 2), (float)System.Math.Round(p.z, 2)));
+	}
+
+	[Fact]
+	public void VariantLevelsStartTransposedMirroredOrBoth()
+	{
+		Start();
+		int[,] cases = { { 5, 5, 8 }, { 6, 3, 19 }, { 3, 5, 17 } };
+		for (int c = 0; c < 3; c++)
+		{
+			OpenLevel(cases[c, 0]);
+			AssertStandsOn(cases[c, 1], cases[c, 2]);
+		}
+	}
 }

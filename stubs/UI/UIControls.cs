@@ -43,7 +43,7 @@ public class UIScrollList : MonoBehaviour
 {
 	// The part that moves as the list scrolls; the list's items hang under it.
 	public Transform mover;
-	public float length = 3;
+	float length = 3;
 	float position;
 
 	public float ScrollPosition { get { return position; } }

@@ -75,22 +75,21 @@ namespace UnityEngine
 		}
 	}
 
+	// A body of unit mass under the scene's gravity; forces and torques act for one frame.
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
-		public Vector3 angularVelocity;
-		public float mass = 1;
-		public bool useGravity = true;
-		internal Vector3 force;
-		internal Vector3 torque;
+		Vector3 velocity;
+		Vector3 angularVelocity;
+		Vector3 force;
+		Vector3 torque;
 
 		public void AddForce(Vector3 f) { force = force + f; }
 		public void AddTorque(Vector3 t) { torque = torque + t; }
 
 		internal void Step(float dt)
 		{
-			velocity = velocity + ((useGravity ? Physics.gravity : Vector3.zero) + force / mass) * dt;
-			angularVelocity = angularVelocity + torque / mass * dt;
+			velocity = velocity + (Physics.gravity + force) * dt;
+			angularVelocity = angularVelocity + torque * dt;
 			force = Vector3.zero;
 			torque = Vector3.zero;
 			transform.position = transform.position + velocity * dt;
@@ -115,7 +114,7 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		internal Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public string playing;
+		internal string playing;
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
