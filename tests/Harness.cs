@@ -84,6 +84,23 @@ public static class Harness
 		return File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "data", "routes.txt"));
 	}
 
+	// A named key sequence on a level, with its expected numbers, from the test data.
+	public static (int level, string keys, int[] numbers) Scenario(string name)
+	{
+		string[] w = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "data", "scenarios.txt")).Select(l => l.Split(' ')).First(x => x[0] == name);
+		return (int.Parse(w[1]), w[2], w.Skip(3).Where(x => int.TryParse(x, out _)).Select(int.Parse).ToArray());
+	}
+
+	// Opens the scenario's level and plays its keys but the last few.
+	public static (int level, string keys, int[] numbers) Play(string name, int leaveOut = 0)
+	{
+		var s = Scenario(name);
+		OpenLevel(s.level);
+		Lines.Clear();
+		Keys(s.keys.Substring(0, s.keys.Length - leaveOut));
+		return s;
+	}
+
 	public static string Route(int level) { return Routes().Select(l => l.Split(' ')).First(w => w[0] == level.ToString())[1]; }
 
 	// Runs the start as its own process in the folder, with the lines as its input.
