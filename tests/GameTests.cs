@@ -236,12 +236,6 @@ public class GameTests
 	}
 
 	// Where a coffin standing on cell (i, j) is drawn.
-	static void AssertStandsOn(int i, int j)
-	{
-		Vector3 p = At("coffin");
-		Assert.Equal((-3 * j + 7.5f, 3 * i - 16.5f), ((float)System.Math.Round(p.x, 2), (float)System.Math.Round(p.z, 2)));
-	}
-
 	[Fact]
 	public void VariantLevelsStartTransposedMirroredOrBoth()
 	{

@@ -117,6 +117,12 @@ public static class Harness
 
 	public static UIButton ButtonOf(string name) { return (UIButton)GameObject.Find(name).GetComponent(typeof(UIButton)); }
 
-	public static bool Saw(string line) { return Lines.Contains(line); }
+	// Where a coffin standing on cell (i, j) is drawn.
+	public static void AssertStandsOn(int i, int j)
+	{
+		Vector3 p = GameObject.Find("coffin").transform.position;
+		Assert.Equal((-3 * j + 7.5f, 3 * i - 16.5f), ((float)System.Math.Round(p.x, 2), (float)System.Math.Round(p.z, 2)));
+	}
+
 	public static string Last(string prefix) { return Lines.LastOrDefault(l => l.StartsWith(prefix)); }
 }

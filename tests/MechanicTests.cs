@@ -6,12 +6,6 @@ using static Harness;
 
 public class MechanicTests
 {
-	static void AssertStandsOn(int i, int j)
-	{
-		Vector3 p = GameObject.Find("coffin").transform.position;
-		Assert.Equal((-3 * j + 7.5f, 3 * i - 16.5f), ((float)System.Math.Round(p.x, 2), (float)System.Math.Round(p.z, 2)));
-	}
-
 	static GameObject Half(int n)
 	{
 		return (GameObject)typeof(GameControl).GetField("splitCoffin" + n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameControl.instance);
