@@ -1,7 +1,5 @@
 // Stand-in for the UI library's controls (global namespace): buttons that invoke a script's
 // method when tapped, a toggle button, a scroll list, sprite text and a simple sprite.
-using System.Collections;
-using System.Reflection;
 using UnityEngine;
 
 public interface IUIObject
@@ -20,8 +18,7 @@ public class UIButton : MonoBehaviour, IUIObject
 	public virtual void Tap()
 	{
 		if (!controlIsEnabled || string.IsNullOrEmpty(methodToInvoke) || scriptWithMethodToInvoke == null) return;
-		MethodInfo m = scriptWithMethodToInvoke.GetType().GetMethod(methodToInvoke, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, System.Type.EmptyTypes);
-		if (m.Invoke(scriptWithMethodToInvoke, null) is IEnumerator routine) scriptWithMethodToInvoke.StartCoroutine(routine);
+		Engine.Call(scriptWithMethodToInvoke, Engine.Method(scriptWithMethodToInvoke, methodToInvoke));
 	}
 }
 

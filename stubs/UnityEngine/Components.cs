@@ -114,7 +114,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		internal Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		internal string playing;
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -125,11 +124,8 @@ namespace UnityEngine
 		public AnimationState this[string name] { get { return states[name]; } }
 		public bool Play() { return Play(clip.name); }
 
-		public bool Play(string animation)
-		{
-			playing = animation;
-			return true;
-		}
+		// Nothing is drawn, so a clip only has to be asked for.
+		public bool Play(string animation) { return true; }
 
 		internal Animation Copy()
 		{

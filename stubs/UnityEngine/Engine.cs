@@ -109,8 +109,14 @@ namespace UnityEngine
 		static void Call(MonoBehaviour s, string method)
 		{
 			if (!Alive(s)) return;
-			MethodInfo m = s.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+			MethodInfo m = Method(s, method);
 			if (m != null) Call(s, m);
+		}
+
+		// The script's method of that name that takes nothing, public or not.
+		internal static MethodInfo Method(object script, string name)
+		{
+			return script.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
 		}
 
 		internal static void Call(MonoBehaviour s, MethodInfo m)
@@ -164,7 +170,7 @@ namespace UnityEngine
 				{
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{
-						if (f.GetValue(c) is Object target && map.TryGetValue(target, out Object mapped) && !(target is Transform && f.Name == "parentTransform")) f.SetValue(c, mapped);
+						if (f.GetValue(c) is Object target && map.TryGetValue(target, out Object mapped)) f.SetValue(c, mapped);
 					}
 				}
 			}

@@ -152,7 +152,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components.ToArray())
 			{
-				MethodInfo m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+				MethodInfo m = Engine.Method(c, methodName);
 				if (m != null) Engine.Call(c as MonoBehaviour, m);
 			}
 		}
@@ -199,8 +199,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+			return Engine.StartCoroutine(this, (IEnumerator)Engine.Method(this, methodName).Invoke(this, null), methodName);
 		}
 
 		public void StopCoroutine(string methodName)
