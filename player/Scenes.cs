@@ -60,13 +60,17 @@ public static class Scenes
 	// A template with a renderer, and an animation holding the named clips, each a second long.
 	static GameObject Prefab(string name, params string[] clips)
 	{
-		GameObject g = Art(name);
+		return Animate(Engine.MakePrefab(Art(name)), clips);
+	}
+
+	static GameObject Animate(GameObject g, params string[] clips)
+	{
 		if (clips.Length > 0)
 		{
 			Animation a = g.AddComponent<Animation>();
 			foreach (string clip in clips) a.AddClip(new AnimationClip { name = clip, length = 1 }, clip);
 		}
-		return Engine.MakePrefab(g);
+		return g;
 	}
 
 	static void Loading()
@@ -179,11 +183,11 @@ public static class Scenes
 		{
 			if (f.FieldType == typeof(GameObject) && f.Name.EndsWith("Prefab")) f.SetValue(game, Prefab(f.Name));
 		}
-		game.coffinFlashMove1Prefab = Prefab("coffinFlashMove1Prefab", "s1");
-		game.coffinFlashMove2Prefab = Prefab("coffinFlashMove2Prefab", "s2");
-		game.coffinFlashMoveHolePrefab = Prefab("coffinFlashMoveHolePrefab", "s3");
+		Animate(game.coffinFlashMove1Prefab, "s1");
+		Animate(game.coffinFlashMove2Prefab, "s2");
+		Animate(game.coffinFlashMoveHolePrefab, "s3");
 		game.brittlePrefabAnimation = Prefab("brittlePrefabAnimation", "Take 001");
-		game.coffinAnimationPrefab = Prefab("coffinAnimationPrefab", "idle");
+		Animate(game.coffinAnimationPrefab, "idle");
 		game.coffinSplitPrefab.AddComponent<Collider>();
 		game.brittlePrefabs = new[] { Prefab("brittle1"), Prefab("brittle2"), Prefab("brittle3"), Prefab("brittle4") };
 		game.brittleSand = Prefab("brittleSand");
