@@ -22,7 +22,8 @@ public class GameVO
 	public static bool is225Rated = PlayerPrefs.GetInt("is225Rated") == 1;
 	public static bool isRated = PlayerPrefs.GetInt("isRated") == 1;
 	public static bool isShared = PlayerPrefs.GetInt("isShared") == 1;
-	public static bool isBuyLevel3 = PlayerPrefs.GetInt("isBuyLevel3") == 1;
+	// Never saved: a purchase holds for this start only.
+	public static bool isBuyLevel3;
 
 	static GameVO()
 	{
@@ -75,10 +76,7 @@ public class GameVO
 	public static void showBuyAlert ()
 	{
 		if (PhoneServices.Buy("chapter 3"))
-		{
 			isBuyLevel3 = true;
-			PlayerPrefs.SetInt("isBuyLevel3", 1);
-		}
 	}
 
 	public static void PlayMovie (int type)

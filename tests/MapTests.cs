@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -62,6 +63,12 @@ public class MapTests
 		Assert.Equal(1, PlayerPrefs.GetInt("isbigLevel3AnimationShown"));
 		Assert.DoesNotContain("service buy prompt chapter 3", Lines);
 		Assert.Contains("text level3Txt 0B150", Lines);
+		// A saved "isBuyLevel3" line is no purchase: the program itself, started on it, stays shut.
+		string folder = Directory.CreateTempSubdirectory().FullName;
+		File.WriteAllLines(Path.Combine(folder, "playerprefs.txt"), new[] { "currentLevel=60", "isbigLevel2AnimationShown=1", "isBuyLevel3=1" });
+		string[] run = RunPlayer(folder, "tap playBtn\nwait 3\ntap p3Btn\n").Split('\n');
+		Assert.Equal(2, run.Count(l => l == "service buy prompt chapter 3"));
+		Assert.DoesNotContain("scene zLevelScene", run);
 	}
 
 	[Fact]
