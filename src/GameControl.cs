@@ -1180,8 +1180,12 @@ public class GameControl : MonoBehaviour
 			if (isGlassLose())
 			{
                 SoundManager.instance.playSound(SoundManager.GLASS);
+				// Input stays closed through the wait, and nothing of this move reaches the new
+				// level.
+				isPaused = true;
 				yield return new WaitForSeconds(0.2f);
 				restart();
+				yield break;
 			}
 			// A merge skips cell effects for this move.
 			if (!isUnion)
@@ -1302,15 +1306,15 @@ public class GameControl : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Collected before the block moves, so the list holds the falling-pillar cells being left.
-	/// fallPillar drops them once the turn animation ends.
+	/// Collected before the block moves, so the list holds the falling-pillar cells being left; in
+	/// split state only the selected half's cell. fallPillar drops them once the turn ends.
 	/// </summary>
 	private Array isFallPillar()
 	{
 		Array temp = new Array();
-		if (getValueOfMapByPosition(boxPosition1) == 6)
+		if (getValueOfMapByPosition(boxPosition1) == 6 && (boxState != STATE_SPLIT || nowSelectBoxIndex == 1))
 			temp.push(boxPosition1.clone());
-		if (boxPosition2.isExist && getValueOfMapByPosition(boxPosition2) == 6)
+		if (boxPosition2.isExist && getValueOfMapByPosition(boxPosition2) == 6 && (boxState != STATE_SPLIT || nowSelectBoxIndex != 1))
 			temp.push(boxPosition2.clone());
 		return temp;
 	}
@@ -1535,11 +1539,11 @@ public class GameControl : MonoBehaviour
 			SoundManager.instance.playSound(SoundManager.UPBRIDGE);
 		if (removeThings.length > 0)
 			SoundManager.instance.playSound(SoundManager.DOWNBRIDGE);
+		Array colliders2 = new Array();
 		if (leftTime != - 1)
 		{
             SoundManager.instance.StartCoroutine(SoundManager.instance.litteBg());
 			SoundManager.instance.playSound(SoundManager.FALL);
-			Array colliders2 = new Array();
 			if (leftTime == 1)
 			{
 				// The other half's collider is removed so the falling half does not rest on it.
@@ -1616,12 +1620,15 @@ public class GameControl : MonoBehaviour
 			}
 			else
 			{
-				isPaused = false;
+				// A falling half keeps input closed until the restarted level has landed.
+				isPaused = leftTime != - 1;
 				if (leftTime != - 1)
 				{
-					// The fall is shown only after all bridges finished moving, and then the level
-					// restarts.
+					// The fall is shown only after all bridges finished moving, and then the
+					// fall's pillar colliders go and the level restarts.
 					yield return StartCoroutine(hideFadeIn());
+					for (int c = 0; c < colliders2.length; c++)
+						Destroy((UnityEngine.Object) colliders2[c]);
 					restart();
 				}
 				i = 0;

@@ -13,6 +13,16 @@ public class MechanicTests
 
 	static int Count(string line) { return Lines.Count(l => l == line); }
 
+	// The step counter first shown after the line: a restart's 000, unless a key was taken first.
+	static string StepAfter(string line) { return Lines.SkipWhile(l => l != line).First(l => l.StartsWith("text stepTxt")); }
+
+	// Plays a scenario that ends in a restart, with one key more pressed as soon as input opens.
+	static void PlayAndPressOnce(string name)
+	{
+		string keys = Play(name, 1).keys;
+		Keys(keys.Substring(keys.Length - 1) + "R");
+	}
+
 	[Fact]
 	public void SwitchesMoveBridgesCornerOnlyWhenStanding()
 	{
@@ -26,10 +36,11 @@ public class MechanicTests
 		Play("lower");
 		Assert.Equal(1, Count("sound downBridgeSound"));
 		Assert.Equal("text stepTxt 011", Last("text stepTxt"));
-		// A split half on a bridge that the other half's switch lowers falls.
-		Play("halfFalls");
-		Assert.Contains("sound fallSound", Lines);
-		Assert.Equal("text stepTxt 000", Last("text stepTxt"));
+		// A split half on a bridge that the other half's switch lowers falls; a key waits for the
+		// restarted level, and the fall's pillar colliders go.
+		PlayAndPressOnce("halfFalls");
+		Assert.Equal("text stepTxt 000", StepAfter("sound fallSound"));
+		Assert.False(GameObject.Find("pillarColliderPrefab(Clone)"));
 	}
 
 	[Fact]
@@ -104,8 +115,7 @@ public class MechanicTests
 		Play("glassColumn");
 		Keys("R");
 		Assert.Equal("text stepTxt 007", Last("text stepTxt"));
-		Play("glassAcross");
-		Assert.Contains("sound glassSound", Lines);
-		Assert.Equal("text stepTxt 000", Last("text stepTxt"));
+		PlayAndPressOnce("glassAcross");
+		Assert.Equal("text stepTxt 000", StepAfter("sound glassSound"));
 	}
 }
