@@ -23,7 +23,7 @@ public class GameControl : MonoBehaviour
 	
 	public static float LENGTH = 3f;
 	
-	public static Vector2 ZERO_POSITION = new Vector2((float) 9, (float) -18);
+	public static Vector2 ZERO_POSITION = new Vector2(9, -18);
 	
 	public static int MAXI = 23;
 	
@@ -224,7 +224,7 @@ public class GameControl : MonoBehaviour
 	private void  StartGame(Level level)
 	{
 		map = level.map;
-		bodyArray = (Body[]) (System.Array) level.bodyArray.ToBuiltin(typeof(Body));
+		bodyArray = (Body[]) level.bodyArray.ToBuiltin(typeof(Body));
 		boxPosition1.setPosition(level.boxStartPosition);
 		boxPosition1.isExist = true;
 		boxPosition2.isExist = false;
@@ -236,7 +236,7 @@ public class GameControl : MonoBehaviour
 	{
 		float[] status = _currentLevel.cameraStatus;
 		outCamera.transform.localPosition = new Vector3(status[0], status[1], status[2]);
-		mainCamera.transform.localPosition = new Vector3((float) 0, (float) 0, status[6]);
+		mainCamera.transform.localPosition = new Vector3(0, 0, status[6]);
 		outCameraInitRotationX = status[3];
 		outCameraInitRotationY = status[4];
 	}
@@ -254,11 +254,11 @@ public class GameControl : MonoBehaviour
 	{
 		Vector2 imgPosition = new Vector2();
 		GameObject img = null;
-		objectMap = (GameObject[,]) (System.Array) System.Array.CreateInstance(typeof(GameObject), new int[] {MAXI, MAXJ});
-		mapMap = (GameObject[,]) (System.Array) System.Array.CreateInstance(typeof(GameObject), new int[] {MAXI, MAXJ});
-		glassObjectMap_V = (GameObject[,]) (System.Array) System.Array.CreateInstance(typeof(GameObject), new int[] {MAXI, MAXJ});
-		glassObjectMap_H = (GameObject[,]) (System.Array) System.Array.CreateInstance(typeof(GameObject), new int[] {MAXI, MAXJ});
-		glassMap = (int[,]) (System.Array) System.Array.CreateInstance(typeof(int), new int[] {MAXI, MAXJ});
+		objectMap = new GameObject[MAXI, MAXJ];
+		mapMap = new GameObject[MAXI, MAXJ];
+		glassObjectMap_V = new GameObject[MAXI, MAXJ];
+		glassObjectMap_H = new GameObject[MAXI, MAXJ];
+		glassMap = new int[MAXI, MAXJ];
 		for (int i = 0; i < MAXI; i++)
 			for (int j = 0; j < MAXJ; j++)
 			{
@@ -284,12 +284,12 @@ public class GameControl : MonoBehaviour
 						imgPosition = getGameObjectReallyPosition(i, j);
 						if (temp == 4)
 						{
-							img = (GameObject) Instantiate(bridgePrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+							img = (GameObject) Instantiate(bridgePrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 							objectMap[i, j] = img;
 						}
 						else if (temp == 5)
 						{
-							img = (GameObject) Instantiate(bridgePrefab, new Vector3(imgPosition.x, (float) bridgeY, imgPosition.y), Quaternion.identity);
+							img = (GameObject) Instantiate(bridgePrefab, new Vector3(imgPosition.x, bridgeY, imgPosition.y), Quaternion.identity);
 							// Scale runs from 0.7 at y = bridgeY (-10) to 1.0 at y = 0. A lowered
 							// bridge therefore starts at 0.7 height. showRoad uses the same
 							// formula while a bridge moves.
@@ -301,7 +301,7 @@ public class GameControl : MonoBehaviour
 						}
 						else
 						{
-							img = (GameObject) Instantiate(pillarPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+							img = (GameObject) Instantiate(pillarPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 							img.transform.parent = gameObject.transform;
 							mapMap[i, j] = img;
 						}
@@ -311,9 +311,9 @@ public class GameControl : MonoBehaviour
 				if (temp == 2)
 				{
 					imgPosition = getGameObjectReallyPosition(i, j);
-					img = (GameObject) Instantiate(passPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+					img = (GameObject) Instantiate(passPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 					objectMap[i, j] = img;
-					img = (GameObject) Instantiate(pillarPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+					img = (GameObject) Instantiate(pillarPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 					img.transform.parent = gameObject.transform;
 					mapMap[i, j] = img;
 				}
@@ -321,19 +321,19 @@ public class GameControl : MonoBehaviour
 				{
 					imgPosition = getGameObjectReallyPosition(i, j);
 					GameObject p = brittlePrefabs[UnityEngine.Random.Range(0, 4)];
-					img = (GameObject) Instantiate(p, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+					img = (GameObject) Instantiate(p, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 					mapMap[i, j] = img;
 				}
 				else if (temp == 6)
 				{
 					imgPosition = getGameObjectReallyPosition(i, j);
-					img = (GameObject) Instantiate(pillarFallPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+					img = (GameObject) Instantiate(pillarFallPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 					mapMap[i, j] = img;
 				}
 				else if (temp == 7)
 				{
 					imgPosition = getGameObjectReallyPosition(i, j);
-					img = (GameObject) Instantiate(pillarJumpPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+					img = (GameObject) Instantiate(pillarJumpPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 					mapMap[i, j] = img;
 				}
 				
@@ -346,25 +346,25 @@ public class GameControl : MonoBehaviour
 					if (type == 4)
 					{
 						imgPosition = getGameObjectReallyPosition(i, j);
-						img = (GameObject) Instantiate(bodyRoundPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+						img = (GameObject) Instantiate(bodyRoundPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 						objectMap[i, j] = img;
 					}
 					else if (type == 5)
 					{
 						imgPosition = getGameObjectReallyPosition(i, j);
-						img = (GameObject) Instantiate(bodyCornerPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+						img = (GameObject) Instantiate(bodyCornerPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 						objectMap[i, j] = img;
 					}
 					else if (type == 6)
 					{
 						imgPosition = getGameObjectReallyPosition(i, j);
-						img = (GameObject) Instantiate(bodySplitPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+						img = (GameObject) Instantiate(bodySplitPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 						objectMap[i, j] = img;
 					}
 					else if (type == 7)
 					{
 						imgPosition = getGameObjectReallyPosition(i, j);
-						img = (GameObject) Instantiate(pillarFlashMovePrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+						img = (GameObject) Instantiate(pillarFlashMovePrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 						UnityEngine.Object.Destroy(mapMap[i, j]);
 						mapMap[i, j] = img;
 					}
@@ -379,14 +379,14 @@ public class GameControl : MonoBehaviour
 			if (body.actions[0].actionType == 1)
 			{
 				imgPosition = getGameObjectReallyPosition(body.position);
-				img = (GameObject) Instantiate(glassHPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+				img = (GameObject) Instantiate(glassHPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 				glassObjectMap_H[body.position.i, body.position.j] = img;
 				glassMap[body.position.i, body.position.j] = 1;
 			}
 			else
 			{
 				imgPosition = getGameObjectReallyPosition(body.position);
-				img = (GameObject) Instantiate(glassVPrefab, new Vector3(imgPosition.x, (float) 0, imgPosition.y), Quaternion.identity);
+				img = (GameObject) Instantiate(glassVPrefab, new Vector3(imgPosition.x, 0, imgPosition.y), Quaternion.identity);
 				glassObjectMap_V[body.position.i, body.position.j] = img;
 				if (glassMap[body.position.i, body.position.j] == 1)
 					glassMap[body.position.i, body.position.j] = 3;
@@ -452,15 +452,15 @@ public class GameControl : MonoBehaviour
 			}
 			yield return null;
 		}
-		Instantiate(moveSand, new Vector3(reallyPosition.x, (float) 0, reallyPosition.y), Quaternion.identity);
+		Instantiate(moveSand, new Vector3(reallyPosition.x, 0, reallyPosition.y), Quaternion.identity);
         SoundManager.instance.playSound(SoundManager.COFFINSHAKE);
 		while (true)
 		{
 			float temp = cc[ccflag];
 			if (ccflag < 0 || (ccflag == 0 && temp < 0))
-				coffin.transform.RotateAround(new Vector3(pointXL, (float) 0, pointZ), Vector3.back, temp);
+				coffin.transform.RotateAround(new Vector3(pointXL, 0, pointZ), Vector3.back, temp);
 			else if (ccflag > 0 || (ccflag == 0 && temp > 0))
-				coffin.transform.RotateAround(new Vector3(pointXR, (float) 0, pointZ), Vector3.forward, temp);
+				coffin.transform.RotateAround(new Vector3(pointXR, 0, pointZ), Vector3.forward, temp);
 			ccflag2 = (int) (ccflag2 + temp);
 			
 			ccflag++;
@@ -499,7 +499,7 @@ public class GameControl : MonoBehaviour
         if(jiajiao < 0) jiajiao += 360;
         if(jiajiao <= 180) jiajiao = 180;
         else if(jiajiao >= 270) jiajiao = 270;
-		TweenCameraRotation(new Vector3(outCameraInitRotationX + (float) ((jiajiao-225) * 0.1), outCameraInitRotationY + (y * 13), (float) 0));
+		TweenCameraRotation(new Vector3(outCameraInitRotationX + (float) ((jiajiao-225) * 0.1), outCameraInitRotationY + (y * 13), 0));
 		TouchControl();
 		// After 5 real seconds without moving, the idle animation plays. The timer is only armed
 		// when checkCoffinAnimation saw rotation result 6.
@@ -583,7 +583,7 @@ public class GameControl : MonoBehaviour
 			}
 			else if (boxState == STATE_SPLIT)
 			{
-				Ray r = Camera.main.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, (float) 0));
+				Ray r = Camera.main.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, 0));
 				RaycastHit hit = new RaycastHit();
 				if (Physics.Raycast(r, out hit))
 				{
@@ -703,7 +703,7 @@ public class GameControl : MonoBehaviour
 					coffin.SetActiveRecursively(true);
 					coffin.transform.position = new Vector3((position_1.x + position_2.x) / 2, (position_1.y + position_2.y) / 2, (position_1.z + position_2.z) / 2);
 					coffin.transform.rotation = Quaternion.identity;
-					coffin.transform.Rotate((float) 0, (float) 90, (float) 0);
+					coffin.transform.Rotate(0, 90, 0);
 					Destroy(splitCoffin1);
 					Destroy(splitCoffin2);
 					selectedCoffin = coffin;
@@ -778,7 +778,7 @@ public class GameControl : MonoBehaviour
 				pointX = coffinTransformPosition.x;
 				pointZ = coffinTransformPosition.z - LENGTH / 2;
 				if (isGameLose)
-					loseForce = new Vector3((float) - constForceBig, (float) 0, (float) 0);
+					loseForce = new Vector3(- constForceBig, 0, 0);
 			}
 			else if (forward == DOWN)
 			{
@@ -788,7 +788,7 @@ public class GameControl : MonoBehaviour
 				pointX = coffinTransformPosition.x;
 				pointZ = coffinTransformPosition.z + LENGTH / 2;
 				if (isGameLose)
-					loseForce = new Vector3((float) constForceBig, (float) 0, (float) 0);
+					loseForce = new Vector3(constForceBig, 0, 0);
 			}
 			else if (forward == LEFT)
 			{
@@ -798,7 +798,7 @@ public class GameControl : MonoBehaviour
 				pointX = coffinTransformPosition.x + LENGTH / 2;
 				pointZ = coffinTransformPosition.z;
 				if (isGameLose)
-					loseForce = new Vector3((float) 0, (float) 0, (float) - constForceBig);
+					loseForce = new Vector3(0, 0, - constForceBig);
 			}
 			else if (forward == RIGHT)
 			{
@@ -808,7 +808,7 @@ public class GameControl : MonoBehaviour
 				pointX = coffinTransformPosition.x - LENGTH / 2;
 				pointZ = coffinTransformPosition.z;
 				if (isGameLose)
-					loseForce = new Vector3((float) 0, (float) 0, (float) constForceBig);
+					loseForce = new Vector3(0, 0, constForceBig);
 			}
 		}
 		else if (l == STATE_STAND)
@@ -828,12 +828,12 @@ public class GameControl : MonoBehaviour
 				if (isGameLose)
 					if (getIsLosePoint(boxPosition2))
 					{
-						loseForce = new Vector3((float) - constForceBig, (float) 0, (float) 0);
+						loseForce = new Vector3(- constForceBig, 0, 0);
 						cposition = 0;
 					}
 					else
 					{
-						loseForce = new Vector3((float) - constForceSmall, (float) 0, (float) 0);
+						loseForce = new Vector3(- constForceSmall, 0, 0);
 						cposition = 2;
 					}
 			}
@@ -849,12 +849,12 @@ public class GameControl : MonoBehaviour
 				if (isGameLose)
 					if (getIsLosePoint(boxPosition1))
 					{
-						loseForce = new Vector3((float) constForceBig, (float) 0, (float) 0);
+						loseForce = new Vector3(constForceBig, 0, 0);
 						cposition = 0;
 					}
 					else
 					{
-						loseForce = new Vector3((float) constForceSmall, (float) 0, (float) 0);
+						loseForce = new Vector3(constForceSmall, 0, 0);
 						cposition = 1;
 					}
 			}
@@ -870,12 +870,12 @@ public class GameControl : MonoBehaviour
 				if (isGameLose)
 					if (getIsLosePoint(boxPosition2))
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) - constForceBig);
+						loseForce = new Vector3(0, 0, - constForceBig);
 						cposition = 0;
 					}
 					else
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) - constForceSmall);
+						loseForce = new Vector3(0, 0, - constForceSmall);
 						cposition = 2;
 					}
 			}
@@ -891,12 +891,12 @@ public class GameControl : MonoBehaviour
 				if (isGameLose)
 					if (getIsLosePoint(boxPosition1))
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) constForceBig);
+						loseForce = new Vector3(0, 0, constForceBig);
 						cposition = 0;
 					}
 					else
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) constForceSmall);
+						loseForce = new Vector3(0, 0, constForceSmall);
 						cposition = 1;
 					}
 			}
@@ -917,17 +917,17 @@ public class GameControl : MonoBehaviour
 					v2 = getIsLosePoint(boxPosition2);
 					if (v1 && v2)
 					{
-						loseForce = new Vector3((float) - constForceBig, (float) 0, (float) 0);
+						loseForce = new Vector3(- constForceBig, 0, 0);
 						cposition = 0;
 					}
 					else if (v1 && !v2)
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) - constForceSmall);
+						loseForce = new Vector3(0, 0, - constForceSmall);
 						cposition = 2;
 					}
 					else if (!v1 && v2)
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) constForceSmall);
+						loseForce = new Vector3(0, 0, constForceSmall);
 						cposition = 1;
 					}
 				}
@@ -946,17 +946,17 @@ public class GameControl : MonoBehaviour
 					v2 = getIsLosePoint(boxPosition2);
 					if (v1 && v2)
 					{
-						loseForce = new Vector3((float) constForceBig, (float) 0, (float) 0);
+						loseForce = new Vector3(constForceBig, 0, 0);
 						cposition = 0;
 					}
 					else if (v1 && !v2)
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) - constForceSmall);
+						loseForce = new Vector3(0, 0, - constForceSmall);
 						cposition = 2;
 					}
 					else if (!v1 && v2)
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) constForceSmall);
+						loseForce = new Vector3(0, 0, constForceSmall);
 						cposition = 1;
 					}
 				}
@@ -975,7 +975,7 @@ public class GameControl : MonoBehaviour
 				pointZ = coffinTransformPosition.z;
 				if (isGameLose)
 				{
-					loseForce = new Vector3((float) 0, (float) 0, (float) - constForceBig);
+					loseForce = new Vector3(0, 0, - constForceBig);
 					cposition = 0;
 				}
 			}
@@ -989,7 +989,7 @@ public class GameControl : MonoBehaviour
 				pointZ = coffinTransformPosition.z;
 				if (isGameLose)
 				{
-					loseForce = new Vector3((float) 0, (float) 0, (float) constForceBig);
+					loseForce = new Vector3(0, 0, constForceBig);
 					cposition = 0;
 				}
 			}
@@ -1005,7 +1005,7 @@ public class GameControl : MonoBehaviour
 				pointZ = coffinTransformPosition.z - LENGTH;
 				if (isGameLose)
 				{
-					loseForce = new Vector3((float) - constForceBig, (float) 0, (float) 0);
+					loseForce = new Vector3(- constForceBig, 0, 0);
 					cposition = 0;
 				}
 			}
@@ -1019,7 +1019,7 @@ public class GameControl : MonoBehaviour
 				pointZ = coffinTransformPosition.z + LENGTH;
 				if (isGameLose)
 				{
-					loseForce = new Vector3((float) constForceBig, (float) 0, (float) 0);
+					loseForce = new Vector3(constForceBig, 0, 0);
 					cposition = 0;
 				}
 			}
@@ -1037,17 +1037,17 @@ public class GameControl : MonoBehaviour
 					v2 = getIsLosePoint(boxPosition2);
 					if (v1 && v2)
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) - constForceBig);
+						loseForce = new Vector3(0, 0, - constForceBig);
 						cposition = 0;
 					}
 					else if (v1 && !v2)
 					{
-						loseForce = new Vector3((float) - constForceSmall, (float) 0, (float) 0);
+						loseForce = new Vector3(- constForceSmall, 0, 0);
 						cposition = 2;
 					}
 					else if (!v1 && v2)
 					{
-						loseForce = new Vector3((float) constForceSmall, (float) 0, (float) 0);
+						loseForce = new Vector3(constForceSmall, 0, 0);
 						cposition = 1;
 					}
 				}
@@ -1066,17 +1066,17 @@ public class GameControl : MonoBehaviour
 					v2 = getIsLosePoint(boxPosition2);
 					if (v1 && v2)
 					{
-						loseForce = new Vector3((float) 0, (float) 0, (float) constForceBig);
+						loseForce = new Vector3(0, 0, constForceBig);
 						cposition = 0;
 					}
 					else if (v1 && !v2)
 					{
-						loseForce = new Vector3((float) - constForceSmall, (float) 0, (float) 0);
+						loseForce = new Vector3(- constForceSmall, 0, 0);
 						cposition = 2;
 					}
 					else if (!v1 && v2)
 					{
-						loseForce = new Vector3((float) constForceSmall, (float) 0, (float) 0);
+						loseForce = new Vector3(constForceSmall, 0, 0);
 						cposition = 1;
 					}
 				}
@@ -1096,10 +1096,10 @@ public class GameControl : MonoBehaviour
 			{
 				// The last step takes only what is left to reach 90 degrees, so float drift never
 				// builds up and the block lands square on the grid.
-				selectedCoffin.transform.RotateAround(new Vector3(pointX, (float) 0, pointZ), axis, g - a + 90);
+				selectedCoffin.transform.RotateAround(new Vector3(pointX, 0, pointZ), axis, g - a + 90);
 				break;
 			}
-			selectedCoffin.transform.RotateAround(new Vector3(pointX, (float) 0, pointZ), axis, g);
+			selectedCoffin.transform.RotateAround(new Vector3(pointX, 0, pointZ), axis, g);
 			yield return null;
 		}
 		// Falling pillars drop only after the turn, so the block rolls off before the pillar goes.
@@ -1118,13 +1118,13 @@ public class GameControl : MonoBehaviour
 			}
 			else if (cposition == 2)
 			{
-				rp = (Vector3) getGameObjectReallyPosition(boxPosition2);
-				colliders.push((GameObject) Instantiate(colliderPrefab, new Vector3(rp.x - LENGTH/2, -LENGTH/2, rp.y + LENGTH/2), Quaternion.identity));
+				rp = getGameObjectReallyPosition(boxPosition2);
+				colliders.push(Instantiate(colliderPrefab, new Vector3(rp.x - LENGTH/2, -LENGTH/2, rp.y + LENGTH/2), Quaternion.identity));
 			}
 			else if (cposition == 1)
 			{
-				rp = (Vector3) getGameObjectReallyPosition(boxPosition1);
-				colliders.push((GameObject) Instantiate(colliderPrefab, new Vector3(rp.x - LENGTH/2, -LENGTH/2, rp.y + LENGTH/2), Quaternion.identity));
+				rp = getGameObjectReallyPosition(boxPosition1);
+				colliders.push(Instantiate(colliderPrefab, new Vector3(rp.x - LENGTH/2, -LENGTH/2, rp.y + LENGTH/2), Quaternion.identity));
 			}
 			// Every pillar gets a physics collider only while the block falls, so the new
 			// Rigidbody hits the pillar tops instead of passing through them. All of these are
@@ -1134,7 +1134,7 @@ public class GameControl : MonoBehaviour
 				{
 					GameObject tempMapObject = mapMap[i, j];
 					if (tempMapObject)
-						colliders.push((GameObject) Instantiate(pillarColliderPrefab, tempMapObject.transform.position, Quaternion.identity));
+						colliders.push(Instantiate(pillarColliderPrefab, tempMapObject.transform.position, Quaternion.identity));
 				}
 			selectedCoffin.AddComponent(typeof(Rigidbody));
             SoundManager.instance.playSound(SoundManager.FALL);
@@ -1194,16 +1194,16 @@ public class GameControl : MonoBehaviour
 			if (boxState == STATE_SPLIT && boxPosition != null)
 			{
 				reallyPosition = getGameObjectReallyPosition(boxPosition);
-				Instantiate(moveSand, new Vector3(reallyPosition.x - LENGTH, (float) 0, reallyPosition.y), Quaternion.identity);
+				Instantiate(moveSand, new Vector3(reallyPosition.x - LENGTH, 0, reallyPosition.y), Quaternion.identity);
 			}
 			else
 			{
 				reallyPosition = getGameObjectReallyPosition(boxPosition1);
-				Instantiate(moveSand, new Vector3(reallyPosition.x - LENGTH, (float) 0, reallyPosition.y), Quaternion.identity);
+				Instantiate(moveSand, new Vector3(reallyPosition.x - LENGTH, 0, reallyPosition.y), Quaternion.identity);
 				if (boxPosition2.isExist == true)
 				{
 					reallyPosition = getGameObjectReallyPosition(boxPosition2);
-					Instantiate(moveSand, new Vector3(reallyPosition.x, (float) 0, reallyPosition.y), Quaternion.identity);
+					Instantiate(moveSand, new Vector3(reallyPosition.x, 0, reallyPosition.y), Quaternion.identity);
 				}
 			}
 			// The idle animation timer is only kept up for the whole coffin.
@@ -1415,18 +1415,18 @@ public class GameControl : MonoBehaviour
 		coffin.SetActiveRecursively(false);
 		isPaused = true;
 		GameObject temp = (GameObject) Instantiate(coffinFlashMove1Prefab);
-		Animation anim = (Animation) temp.GetComponentInChildren(typeof(Animation)) as Animation;
+		Animation anim = temp.GetComponentInChildren(typeof(Animation)) as Animation;
 		temp.transform.position = coffin.transform.position;
 		anim.Play("s1");
 		yield return new WaitForSeconds(anim["s1"].length);
         SoundManager.instance.playSound(SoundManager.FLASHMOVE2);
 		Destroy(temp);
 		GameObject temp2 = (GameObject) Instantiate(coffinFlashMoveHolePrefab);
-		Animation anim2 = (Animation) temp2.GetComponentInChildren(typeof(Animation)) as Animation;
+		Animation anim2 = temp2.GetComponentInChildren(typeof(Animation)) as Animation;
 		temp2.transform.position = new Vector3(reallyPosition.x - LENGTH/2, LENGTH, reallyPosition.y + LENGTH/2);
 		anim2.Play("s3");
 		temp = (GameObject) Instantiate(coffinFlashMove2Prefab);
-		anim = (Animation) temp.GetComponentInChildren(typeof(Animation)) as Animation;
+		anim = temp.GetComponentInChildren(typeof(Animation)) as Animation;
 		int z = 270;
 		Vector3 tempEu = temp.transform.eulerAngles;
 		float eu_z;
@@ -1441,7 +1441,7 @@ public class GameControl : MonoBehaviour
 		coffin.SetActiveRecursively(true);
 		isPaused = false;
 		coffin.transform.position = new Vector3(reallyPosition.x - LENGTH/2, LENGTH, reallyPosition.y + LENGTH/2);
-		coffin.transform.eulerAngles = new Vector3((float) 0, (float) 0, (float) 90);
+		coffin.transform.eulerAngles = new Vector3(0, 0, 90);
 		// Only boxPosition1 is moved, because the teleport fires only when standing (boxPosition2
 		// absent). checkBoxPosition then runs again so the target cell's effect also applies.
 		boxPosition1 = action.relativePosition.clone();
@@ -1517,12 +1517,12 @@ public class GameControl : MonoBehaviour
 			// opposite of the cell's new state, so pressing that switch again undoes this one.
 			for (i = 0; i < bodyArray.Length; i++)
 			{
-				Body dynamicBody = (Body) bodyArray[i];
+				Body dynamicBody = bodyArray[i];
 				if (dynamicBody.bodyType == 6)
 					continue;
 				for (int j2 = 0; j2 < dynamicBody.actions.Length; j2++)
 				{
-					Action dynamicBodyAction = (Action) dynamicBody.actions[j2];
+					Action dynamicBodyAction = dynamicBody.actions[j2];
 					if (dynamicBodyAction.relativePosition.equl(action.relativePosition) && dynamicBodyAction.canChange)
 					{
 						if (map[action.relativePosition.i, action.relativePosition.j] == 5)
@@ -1560,7 +1560,7 @@ public class GameControl : MonoBehaviour
 				{
 					GameObject tempMapObject = mapMap[i2, j2];
 					if (tempMapObject)
-						colliders2.push((GameObject) Instantiate(pillarColliderPrefab, tempMapObject.transform.position, Quaternion.identity));
+						colliders2.push(Instantiate(pillarColliderPrefab, tempMapObject.transform.position, Quaternion.identity));
 				}
 		}
 		while (true)
@@ -1684,7 +1684,7 @@ public class GameControl : MonoBehaviour
 		temp.animation.Play();
 		temp.animation["Take 001"].speed = 0.8f;
 		Vector2 reallyPosition = getGameObjectReallyPosition(p);
-		Instantiate(brittleSand, new Vector3(reallyPosition.x - LENGTH/2, (float) - 9, reallyPosition.y + LENGTH/2), Quaternion.identity);
+		Instantiate(brittleSand, new Vector3(reallyPosition.x - LENGTH/2, - 9, reallyPosition.y + LENGTH/2), Quaternion.identity);
 		isPaused = true;
         SoundManager.instance.playSound(SoundManager.PILLARFALL);
         SoundManager.instance.playSound(SoundManager.FALL);
@@ -1692,7 +1692,7 @@ public class GameControl : MonoBehaviour
 		bool isHide = false;
 		while (true)
 		{
-			coffin.rigidbody.AddForce(new Vector3((float) 0, (float) 125, (float) 0));
+			coffin.rigidbody.AddForce(new Vector3(0, 125, 0));
 			if (coffin.transform.position.y < - 20 && !isHide)
 			{
 				StartCoroutine(hideFadeIn());
@@ -1720,7 +1720,7 @@ public class GameControl : MonoBehaviour
 				// The array is reused: each Position is replaced by its pillar object. The map
 				// cell becomes 0 and mapMap is cleared before the drop, so later moves treat the
 				// cell as a hole and the restart cleanup skips it.
-				fallPillars[i] = (GameObject) mapMap[fpp.i, fpp.j];
+				fallPillars[i] = mapMap[fpp.i, fpp.j];
 				map[fpp.i, fpp.j] = 0;
 				mapMap[fpp.i, fpp.j] = null;
 			}
@@ -1813,15 +1813,15 @@ public class GameControl : MonoBehaviour
 			{
 				nowSelectBoxIndex = 1;
 				selectedCoffin = splitCoffin1;
-				((Renderer) splitCoffin2.GetComponentInChildren(typeof(Renderer))).material.mainTexture = (Texture) coffinSplitTextureUnselected;
+				((Renderer) splitCoffin2.GetComponentInChildren(typeof(Renderer))).material.mainTexture = coffinSplitTextureUnselected;
 			}
 			else if (which == 2)
 			{
 				nowSelectBoxIndex = 2;
 				selectedCoffin = splitCoffin2;
-				((Renderer) splitCoffin1.GetComponentInChildren(typeof(Renderer))).material.mainTexture = (Texture) coffinSplitTextureUnselected;
+				((Renderer) splitCoffin1.GetComponentInChildren(typeof(Renderer))).material.mainTexture = coffinSplitTextureUnselected;
 			}
-			((Renderer) selectedCoffin.GetComponentInChildren(typeof(Renderer))).material.mainTexture = (Texture) coffinSplitTextureSelected;
+			((Renderer) selectedCoffin.GetComponentInChildren(typeof(Renderer))).material.mainTexture = coffinSplitTextureSelected;
 		}
 	}
 	
@@ -1854,13 +1854,13 @@ public class GameControl : MonoBehaviour
 		{
 			for (int j = 0; j < MAXJ; j++)
 			{
-				if ((bool) mapMap[i, j])
+				if (mapMap[i, j])
 					Destroy(mapMap[i, j]);
-				if ((bool) objectMap[i, j])
+				if (objectMap[i, j])
 					Destroy(objectMap[i, j]);
-				if ((bool) glassObjectMap_V[i, j])
+				if (glassObjectMap_V[i, j])
 					Destroy(glassObjectMap_V[i, j]);
-				if ((bool) glassObjectMap_H[i, j])
+				if (glassObjectMap_H[i, j])
 					Destroy(glassObjectMap_H[i, j]);
 			}
 		}
@@ -1952,7 +1952,7 @@ public class GameControl : MonoBehaviour
 		isShowCoffinAnimation = true;
 		coffin.SetActiveRecursively(false);
 		coffinAnimation = (GameObject) Instantiate(coffinAnimationPrefab, coffin.transform.position, coffin.transform.rotation);
-		Animation temp = (Animation) coffinAnimation.GetComponentInChildren(typeof(Animation)) as Animation;
+		Animation temp = coffinAnimation.GetComponentInChildren(typeof(Animation)) as Animation;
 		temp.animation.Play();
 		yield return new WaitForSeconds(temp.animation.clip.length);
 		// Skipped if a move cancelled the animation while it played. That move already showed the
@@ -1961,7 +1961,7 @@ public class GameControl : MonoBehaviour
 		{
 			prevCoffinAnimationTime = Time.realtimeSinceStartup;
 			coffin.SetActiveRecursively(true);
-			if ((bool) coffinAnimation)
+			if (coffinAnimation)
 				Destroy(coffinAnimation);
 		}
 	}
@@ -1975,9 +1975,9 @@ public class GameControl : MonoBehaviour
 			return;
 		prevCoffinAnimationTime = - 1f;
 		isShowCoffinAnimation = false;
-		if ((bool) coffin)
+		if (coffin)
 			coffin.SetActiveRecursively(true);
-		if ((bool) coffinAnimation)
+		if (coffinAnimation)
 			Destroy(coffinAnimation);
 	}
 	
