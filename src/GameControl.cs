@@ -402,11 +402,9 @@ public class GameControl : MonoBehaviour
 		if (isTeach)
 		{
 			teachCoffin = (GameObject) Instantiate(teachCoffinPrefab, new Vector3(reallyPosition.x - LENGTH/2, LENGTH, reallyPosition.y + LENGTH/2), Quaternion.identity);
-			int z = 90;
 			Quaternion tempQ = teachCoffin.transform.rotation;
 			Vector3 tempEu = tempQ.eulerAngles;
-			float eu_z;
-			tempEu.z = eu_z = z;
+			tempEu.z = 90;
 			tempQ.eulerAngles = tempEu;
 			teachCoffin.transform.rotation = tempQ;
 			teachManager.coffin = teachCoffin;
@@ -414,11 +412,9 @@ public class GameControl : MonoBehaviour
 		// Input stays blocked until the landing wobble ends.
 		isPaused = true;
 		coffin = (GameObject) Instantiate(coffinPrefab, new Vector3(reallyPosition.x - LENGTH/2, LENGTH+30, reallyPosition.y + LENGTH/2), Quaternion.identity);
-		int q = 90;
 		Quaternion tempQ2 = coffin.transform.rotation;
 		Vector3 tempEu2 = tempQ2.eulerAngles;
-		float eu_z2;
-		tempEu2.z = eu_z2 = q;
+		tempEu2.z = 90;
 		tempQ2.eulerAngles = tempEu2;	
 		coffin.transform.rotation = tempQ2;
 		prevCoffinAnimationTime = - 1f;
@@ -436,17 +432,13 @@ public class GameControl : MonoBehaviour
 		// LENGTH.
 		while (true)
 		{
-			float temp;
 			var tempV3 = coffin.transform.position;
-			temp = coffin.transform.position.y - 2;
-			tempV3.y = temp;
+			tempV3.y = coffin.transform.position.y - 2;
 			coffin.transform.position = tempV3;
 			if (coffin.transform.position.y < LENGTH)
 			{
-				float temp2;
 				var tempV32 = coffin.transform.position;
-				temp2 = LENGTH;
-				tempV32.y = temp2;
+				tempV32.y = LENGTH;
 				coffin.transform.position = tempV32;
 				break;
 			}
@@ -517,23 +509,20 @@ public class GameControl : MonoBehaviour
 		float temp;
 		var tempQ = outCamera.transform.rotation;
 		var tempEu = tempQ.eulerAngles;
-		float e_x;
-		float e_y;
-		float e_z;
 		temp = to.x * a + outCamera.transform.rotation.eulerAngles.x * (1 - a);
-		tempEu.x = e_x = temp;
+		tempEu.x = temp;
 		tempQ.eulerAngles = tempEu;
 		outCamera.transform.rotation = tempQ;
 		temp = to.y * a + outCamera.transform.rotation.eulerAngles.y * (1 - a);
 		tempQ = outCamera.transform.rotation;
 		tempEu = tempQ.eulerAngles;
-		tempEu.y = e_y = temp;
+		tempEu.y = temp;
 		tempQ.eulerAngles = tempEu;
 		outCamera.transform.rotation = tempQ;
 		temp = to.z * a + outCamera.transform.rotation.eulerAngles.z * (1 - a);
 		tempQ = outCamera.transform.rotation;
 		tempEu = tempQ.eulerAngles;
-		tempEu.z = e_z = temp;
+		tempEu.z = temp;
 		tempQ.eulerAngles = tempEu;
 		outCamera.transform.rotation = tempQ;
 	}
@@ -760,8 +749,7 @@ public class GameControl : MonoBehaviour
 		bool v2;
 		Array fallPillars = isFallPillar();
 		int cposition = 0;
-		string l = boxState;
-		if (l == STATE_SPLIT)
+		if (boxState == STATE_SPLIT)
 		{
 			boxPosition = null;
 			cposition = 0;
@@ -811,7 +799,7 @@ public class GameControl : MonoBehaviour
 					loseForce = new Vector3(0, 0, constForceBig);
 			}
 		}
-		else if (l == STATE_STAND)
+		else if (boxState == STATE_STAND)
 		{
 			// A standing block tips over onto two cells. Going up, the far cell becomes
 			// boxPosition1 (i-2) and the near one boxPosition2 (i-1), so the smaller-index order
@@ -901,7 +889,7 @@ public class GameControl : MonoBehaviour
 					}
 			}
 		}
-		else if (l == STATE_LAY_HOR)
+		else if (boxState == STATE_LAY_HOR)
 		{
 			if (forward == UP)
 			{
@@ -994,7 +982,7 @@ public class GameControl : MonoBehaviour
 				}
 			}
 		}
-		else if (l == STATE_LAY_VER)
+		else if (boxState == STATE_LAY_VER)
 			if (forward == UP)
 			{
 				boxPosition1.i--;
@@ -1160,8 +1148,7 @@ public class GameControl : MonoBehaviour
 				{
 					for (i = 0; i < colliders.length; i++)
 					{
-						UnityEngine.Object obj = (UnityEngine.Object) colliders[i];
-						Destroy(obj);
+						Destroy((UnityEngine.Object) colliders[i]);
 					}
 					isPaused = false;
 					restart();
@@ -1223,8 +1210,7 @@ public class GameControl : MonoBehaviour
 	private bool isHaveGlass(string forward)
 	{
 		int value;
-		string i = forward;
-		if (i == UP)
+		if (forward == UP)
 		{
 			value = getValueOfGlassMapByPosition(boxPosition1.i - 1, boxPosition1.j);
 			if (value == 1 || value == 3)
@@ -1236,7 +1222,7 @@ public class GameControl : MonoBehaviour
 					return true;
 			}
 		}
-		else if (i == DOWN)
+		else if (forward == DOWN)
 		{
 			value = getValueOfGlassMapByPosition(boxPosition1);
 			if (value == 1 || value == 3)
@@ -1248,7 +1234,7 @@ public class GameControl : MonoBehaviour
 					return true;
 			}
 		}
-		else if (i == LEFT)
+		else if (forward == LEFT)
 		{
 			value = getValueOfGlassMapByPosition(boxPosition1.i, boxPosition1.j - 1);
 			if (value == 2 || value == 3)
@@ -1260,7 +1246,7 @@ public class GameControl : MonoBehaviour
 					return true;
 			}
 		}
-		else if (i == RIGHT)
+		else if (forward == RIGHT)
 		{
 			value = getValueOfGlassMapByPosition(boxPosition1);
 			if (value == 2 || value == 3)
@@ -1427,10 +1413,8 @@ public class GameControl : MonoBehaviour
 		anim2.Play("s3");
 		temp = (GameObject) Instantiate(coffinFlashMove2Prefab);
 		anim = temp.GetComponentInChildren(typeof(Animation)) as Animation;
-		int z = 270;
 		Vector3 tempEu = temp.transform.eulerAngles;
-		float eu_z;
-		tempEu.y = eu_z = z;
+		tempEu.y = 270;
 		temp.transform.eulerAngles = tempEu;
 		GameSceneInit.instance.initCoffinRotation();
 		temp.transform.position = new Vector3(reallyPosition.x - LENGTH/2, LENGTH, reallyPosition.y + LENGTH/2);
@@ -1461,11 +1445,9 @@ public class GameControl : MonoBehaviour
 		if (level2TeachStep == 1 && body.bodyType == 4)
 		{
 			var reallyPostion2 = getGameObjectReallyPosition(9, 11);
-			int c = 90;
 			Quaternion temp2 = teachCoffin.transform.rotation;
 			Vector3 temp2Eu = temp2.eulerAngles;
-			float temp2Eu_z;
-			temp2Eu.z = temp2Eu_z = c;
+			temp2Eu.z = 90;
 			temp2.eulerAngles = temp2Eu;
 			teachCoffin.transform.rotation = temp2;
 			teachCoffin.transform.position = new Vector3(reallyPostion2.x - LENGTH/2, LENGTH, reallyPostion2.y + LENGTH/2);
@@ -1573,22 +1555,18 @@ public class GameControl : MonoBehaviour
 				// already there adds to i again on each later frame.
 				tempy = bridge.transform.position.y + 0.25f;
 				var tempBridgePosition = bridge.transform.position;
-				float tempBridgePosition_y;
-				tempBridgePosition.y = tempBridgePosition_y = tempy;
+				tempBridgePosition.y = tempy;
 				bridge.transform.position = tempBridgePosition;
 				if (bridge.transform.position.y >= 0)
 				{
-					int iZero;
 					var tempBridgePosition2 = bridge.transform.position;
-					float tempBridgePosition2_y;
-					tempBridgePosition2.y = tempBridgePosition2_y = iZero = 0;
+					tempBridgePosition2.y = 0;
 					bridge.transform.position = tempBridgePosition2;
 					i++;
 				}
 				float tempScaley = (1 - (bridge.transform.position.y / bridgeY)) * 0.3f + 0.7f;
 				var tempScale = bridge.transform.localScale;
-				float tempScay;
-				tempScale.y = tempScay = tempScaley;
+				tempScale.y = tempScaley;
 				bridge.transform.localScale = tempScale;
 			}
 			for (int j2 = 0; j2 < removeThings.length; j2++)
@@ -1596,22 +1574,18 @@ public class GameControl : MonoBehaviour
 				bridge = (GameObject) removeThings[j2];
 				tempy = bridge.transform.position.y - 0.25f;
 				var tempBridgePosition = bridge.transform.position;
-				float tempBridgePosition_y;
-				tempBridgePosition.y = tempBridgePosition_y = tempy;
+				tempBridgePosition.y = tempy;
 				bridge.transform.position = tempBridgePosition;
 				if (bridge.transform.position.y <= bridgeY)
 				{
-					int iFloatbridgeY;
 					var tempBridgePosition2 = bridge.transform.position;
-					float tempBridgePosition2_y;
-					tempBridgePosition2.y = tempBridgePosition2_y = iFloatbridgeY = bridgeY;
+					tempBridgePosition2.y = bridgeY;
 					bridge.transform.position = tempBridgePosition2;
 					i++;
 				}
 				float tempScaley = (1 - (bridge.transform.position.y / bridgeY)) * 0.3f + 0.7f;
 				var tempScale = bridge.transform.localScale;
-				float tempScay;
-				tempScale.y = tempScay = tempScaley;
+				tempScale.y = tempScaley;
 				bridge.transform.localScale = tempScale;
 			}
 			if (i < upBridges.length + removeThings.length)
@@ -1642,8 +1616,7 @@ public class GameControl : MonoBehaviour
 						bridge = (GameObject) removeThings2[j2];
 						tempy = flashChance[m];
 						var tempBridgePosition = bridge.transform.position;
-						float tempBridgePosition_y;
-						tempBridgePosition.y = tempBridgePosition_y = tempy;
+						tempBridgePosition.y = tempy;
 						bridge.transform.position = tempBridgePosition;
 						if (m >= flashChance.Length - 1)
 							i++;
@@ -1653,8 +1626,7 @@ public class GameControl : MonoBehaviour
 						bridge = (GameObject) downBridges[j2];
 						tempy = flashChance[m] * - 1 - 10;
 						var tempBridgePosition = bridge.transform.position;
-						float tempBridgePosition_y;
-						tempBridgePosition.y = tempBridgePosition_y = tempy;
+						tempBridgePosition.y = tempy;
 						bridge.transform.position = tempBridgePosition;
 						if (m >= flashChance.Length - 1)
 							i++;
@@ -1728,13 +1700,9 @@ public class GameControl : MonoBehaviour
 			{
 				for (i = 0; i < fallPillars.length; i++)
 				{
-					GameObject temp;
-					temp = (GameObject) fallPillars[i];
-					GameObject fp = temp;
-					float temp2;
+					GameObject fp = (GameObject) fallPillars[i];
 					var tempPosition = fp.transform.position;
-					temp2 = fp.transform.position.y - 1;
-					tempPosition.y = temp2;
+					tempPosition.y = fp.transform.position.y - 1;
 					fp.transform.position = tempPosition;
 					// Pillars drop 1 unit per frame and are destroyed at y <= -20. The loop ends
 					// on the frame any pillar reaches that depth.
@@ -1991,8 +1959,7 @@ public class GameControl : MonoBehaviour
 		fadePanel.active = true;
 		fadePanel.renderer.material.color = Color.black;
 		var c = fadePanel.renderer.material.color;
-		float c_a;
-		c.a = c_a = 0;
+		c.a = 0;
 		fadePanel.renderer.material.color = c;
 		float addTimer = 0.01f;
 		while (true)
@@ -2002,10 +1969,8 @@ public class GameControl : MonoBehaviour
 				break;
 			}
 			addTimer += 0.003f;
-			float q;
 			var tempC2 = fadePanel.renderer.material.color;
-			q = fadePanel.renderer.material.color.a + addTimer;
-			tempC2.a = q;
+			tempC2.a = fadePanel.renderer.material.color.a + addTimer;
 			fadePanel.renderer.material.color = tempC2;
 			yield return null;
 		}
@@ -2022,8 +1987,7 @@ public class GameControl : MonoBehaviour
 		fadePanel.active = true;
 		fadePanel.renderer.material.color = Color.black;
 		var c = fadePanel.renderer.material.color;
-		float c_a;
-		c.a = c_a = 1;
+		c.a = 1;
 		fadePanel.renderer.material.color = c;
 		float addTimer = 0.01f;
 		while (true)
@@ -2033,10 +1997,8 @@ public class GameControl : MonoBehaviour
 				break;
 			}
 			addTimer += 0.002f;
-			float q;
 			var tempC = fadePanel.renderer.material.color;
-			q = fadePanel.renderer.material.color.a - addTimer;
-			tempC.a = q;
+			tempC.a = fadePanel.renderer.material.color.a - addTimer;
 			fadePanel.renderer.material.color = tempC;
 			yield return null;
 		}
