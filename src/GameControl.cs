@@ -423,11 +423,10 @@ public class GameControl : MonoBehaviour
         float pointXL = coffin.transform.position.x - LENGTH / 2;
         float pointXR = coffin.transform.position.x + LENGTH / 2;
 		float pointZ = coffin.transform.position.z;
-		// Landing wobble: one entry is applied per frame, in degrees. ccflag never goes below 0,
-		// so from the second entry on every rotation pivots on the right edge.
-		float[] cc = new float[] {- 0.5f, - 1, - 1.5f, - 2, - 2.5f, 0.5f, 1, 1.5f, 2, 2.5f, 3, 3.5f, - 2, - 3, - 1.5f, - 1, - 2, 1, 2, 1, - 2};
-		int ccflag = 0;
-		int ccflag2 = 0;
+		// Landing wobble: one entry is applied per frame, in degrees. wobbleIndex never goes below
+		// 0, so from the second entry on every rotation pivots on the right edge.
+		float[] wobble = new float[] {- 0.5f, - 1, - 1.5f, - 2, - 2.5f, 0.5f, 1, 1.5f, 2, 2.5f, 3, 3.5f, - 2, - 3, - 1.5f, - 1, - 2, 1, 2, 1, - 2};
+		int wobbleIndex = 0;
 		// Drops the coffin from 30 above, 2 units per frame, and clamps it to resting height
 		// LENGTH.
 		while (true)
@@ -448,15 +447,14 @@ public class GameControl : MonoBehaviour
         SoundManager.instance.playSound(SoundManager.COFFINSHAKE);
 		while (true)
 		{
-			float temp = cc[ccflag];
-			if (ccflag < 0 || (ccflag == 0 && temp < 0))
+			float temp = wobble[wobbleIndex];
+			if (wobbleIndex < 0 || (wobbleIndex == 0 && temp < 0))
 				coffin.transform.RotateAround(new Vector3(pointXL, 0, pointZ), Vector3.back, temp);
-			else if (ccflag > 0 || (ccflag == 0 && temp > 0))
+			else if (wobbleIndex > 0 || (wobbleIndex == 0 && temp > 0))
 				coffin.transform.RotateAround(new Vector3(pointXR, 0, pointZ), Vector3.forward, temp);
-			ccflag2 = (int) (ccflag2 + temp);
 			
-			ccflag++;
-			if (ccflag >= cc.Length)
+			wobbleIndex++;
+			if (wobbleIndex >= wobble.Length)
 			{
 				break;
 			}
@@ -1437,8 +1435,8 @@ public class GameControl : MonoBehaviour
 		GameObject bridge = null;
 		Array upBridges = new Array();
 		Array downBridges = new Array();
-		Array removeThings = new Array();
-		Array removeThings2 = new Array();
+		Array sinkingBridges = new Array();
+		Array raisedBridges = new Array();
 		int i = 0;
 		float tempy = 0;
 		int leftTime = - 1;
@@ -1459,7 +1457,7 @@ public class GameControl : MonoBehaviour
 			Destroy(teachCoffin);
 		}
 		// actionType 1 raises a bridge (5 to 4) and -1 lowers it (4 to 5). A raise on a bridge
-		// that is already up, or a lower on one already down, only makes it bob (removeThings2,
+		// that is already up, or a lower on one already down, only makes it bob (raisedBridges,
 		// downBridges).
 		for (int j = 0; j < body.actions.Length; j++)
 		{
@@ -1467,7 +1465,7 @@ public class GameControl : MonoBehaviour
 			if (action.actionType == 1 && map[action.relativePosition.i, action.relativePosition.j] == 4)
 			{
 				bridge = objectMap[action.relativePosition.i, action.relativePosition.j];
-				removeThings2.push(bridge);
+				raisedBridges.push(bridge);
 			}
 			if (action.actionType == - 1 && map[action.relativePosition.i, action.relativePosition.j] == 5)
 			{
@@ -1493,7 +1491,7 @@ public class GameControl : MonoBehaviour
 				}
 				map[action.relativePosition.i, action.relativePosition.j] = 5;
 				bridge = objectMap[action.relativePosition.i, action.relativePosition.j];
-				removeThings.push(bridge);
+				sinkingBridges.push(bridge);
 			}
 			// Any other switch action on the same cell that has canChange set is flipped to the
 			// opposite of the cell's new state, so pressing that switch again undoes this one.
@@ -1519,7 +1517,7 @@ public class GameControl : MonoBehaviour
 		isPaused = true;
 		if (upBridges.length > 0)
 			SoundManager.instance.playSound(SoundManager.UPBRIDGE);
-		if (removeThings.length > 0)
+		if (sinkingBridges.length > 0)
 			SoundManager.instance.playSound(SoundManager.DOWNBRIDGE);
 		Array colliders2 = new Array();
 		if (leftTime != - 1)
@@ -1569,9 +1567,9 @@ public class GameControl : MonoBehaviour
 				tempScale.y = tempScaley;
 				bridge.transform.localScale = tempScale;
 			}
-			for (int j2 = 0; j2 < removeThings.length; j2++)
+			for (int j2 = 0; j2 < sinkingBridges.length; j2++)
 			{
-				bridge = (GameObject) removeThings[j2];
+				bridge = (GameObject) sinkingBridges[j2];
 				tempy = bridge.transform.position.y - 0.25f;
 				var tempBridgePosition = bridge.transform.position;
 				tempBridgePosition.y = tempy;
@@ -1588,7 +1586,7 @@ public class GameControl : MonoBehaviour
 				tempScale.y = tempScaley;
 				bridge.transform.localScale = tempScale;
 			}
-			if (i < upBridges.length + removeThings.length)
+			if (i < upBridges.length + sinkingBridges.length)
 			{
 				yield return null;
 			}
@@ -1607,31 +1605,31 @@ public class GameControl : MonoBehaviour
 				}
 				i = 0;
 				// Height profile for the bob: it rises to 1.6, falls back to 0, one value per
-				// frame. Lowered bridges use the mirrored curve around -10.
-				float[] flashChance = new float[] {0.1f, 0.25f, 0.4f, 0.7f, 1.1f, 1.6f, 1.53f, 1.4f, 1.32f, 1.2f, 0.9f, 0.6f, 0.3f, 0};
-				for (int m = 0; m < flashChance.Length; m++)
+				// frame. Lowered bridges use the mirrored curve around bridgeY.
+				float[] bobHeights = new float[] {0.1f, 0.25f, 0.4f, 0.7f, 1.1f, 1.6f, 1.53f, 1.4f, 1.32f, 1.2f, 0.9f, 0.6f, 0.3f, 0};
+				for (int m = 0; m < bobHeights.Length; m++)
 				{
-					for (int j2 = 0; j2 < removeThings2.length; j2++)
+					for (int j2 = 0; j2 < raisedBridges.length; j2++)
 					{
-						bridge = (GameObject) removeThings2[j2];
-						tempy = flashChance[m];
+						bridge = (GameObject) raisedBridges[j2];
+						tempy = bobHeights[m];
 						var tempBridgePosition = bridge.transform.position;
 						tempBridgePosition.y = tempy;
 						bridge.transform.position = tempBridgePosition;
-						if (m >= flashChance.Length - 1)
+						if (m >= bobHeights.Length - 1)
 							i++;
 					}
 					for (int j2 = 0; j2 < downBridges.length; j2++)
 					{
 						bridge = (GameObject) downBridges[j2];
-						tempy = flashChance[m] * - 1 - 10;
+						tempy = bobHeights[m] * - 1 + bridgeY;
 						var tempBridgePosition = bridge.transform.position;
 						tempBridgePosition.y = tempy;
 						bridge.transform.position = tempBridgePosition;
-						if (m >= flashChance.Length - 1)
+						if (m >= bobHeights.Length - 1)
 							i++;
 					}
-					if (i < downBridges.length + removeThings2.length)
+					if (i < downBridges.length + raisedBridges.length)
 						yield return null;
 				}
 				break;
