@@ -16,7 +16,7 @@ public class Level {
 
 	 public Level(Hashtable o ){
 	 	// The grid is always 23 by 23, so the map data needs at least 23 rows of 23 values.
-	 	map = new int[23,23];
+	 	map = new int[GameControl.MAXI,GameControl.MAXJ];
 	 	bgPosition = new Vector3(-12.47f,0,3.31f);
 	 	Array bgPositionArray = o["bgPosition"] as Array;
 	 	if(bgPositionArray != null){
@@ -28,8 +28,8 @@ public class Level {
 	 	cameraStatus = o["camera"] as float[];
 	 	int i = 0;
 	 	int j= 0;
-	 	for(i=0;i<23;i++){
-	 		for(j=0;j<23;j++){
+	 	for(i=0;i<GameControl.MAXI;i++){
+	 		for(j=0;j<GameControl.MAXJ;j++){
 	 			Array rowArray = mapArray[i] as Array;
 	   			map[i,j] = Convert.ToInt32(rowArray[j]);
 	 		}
@@ -70,11 +70,11 @@ public class Level {
 	 void changeRotation(){
 	 	int i;
 	 	int j;
-	 	int[,] newMap = new int[23,23];
+	 	int[,] newMap = new int[GameControl.MAXI,GameControl.MAXJ];
 	 	Body tempBody;
 	 	Action tempAction;
-	 	for(i=0;i<23;i++){
-	 		for(j=0;j<23;j++){
+	 	for(i=0;i<GameControl.MAXI;i++){
+	 		for(j=0;j<GameControl.MAXJ;j++){
 	 			// Cell (i, j) moves to (j, i), so (2, 7) becomes (7, 2).
 	 			newMap[j,i] = map[i,j];
 	 		}
@@ -86,8 +86,8 @@ public class Level {
 	 		// Type 6 bodies are placed by their two relative positions, not by position or
 	 		// actions.
 	 		if(tempBody.bodyType == 6){
-	 			((object)tempBody.relativaPosition[0] as Position).changeRotation();
-	 			((object)tempBody.relativaPosition[1] as Position).changeRotation();
+	 			tempBody.relativaPosition[0].changeRotation();
+	 			tempBody.relativaPosition[1].changeRotation();
 	 		}else{
 	 			tempBody.position.changeRotation();
 	 			for(j=0; j<tempBody.actions.Length;j++){
@@ -113,13 +113,13 @@ public class Level {
 	 public virtual void leftToRight(){
 	 	int i;
 	 	int j;
-	 	int[,] newMap = new int[23,23];
+	 	int[,] newMap = new int[GameControl.MAXI,GameControl.MAXJ];
 	 	Body tempBody;
 	 	Action tempAction;
-	 	for(i=0;i<23;i++){
-	 		for(j=0;j<23;j++){
+	 	for(i=0;i<GameControl.MAXI;i++){
+	 		for(j=0;j<GameControl.MAXJ;j++){
 	 			// Column j goes to 22 - j, so 0 becomes 22 and 5 becomes 17.
-	 			newMap[i,22-j] = map[i,j];
+	 			newMap[i,GameControl.MAXJ-1-j] = map[i,j];
 	 		}
 	 	}
 	 	map = newMap;
@@ -127,8 +127,8 @@ public class Level {
 	 	for(i=0;i<bodyArray.length;i++){
 	 		tempBody = bodyArray[i] as Body;
 	 		if(tempBody.bodyType == 6){
-	 			this.leftToRightPosition((object)tempBody.relativaPosition[0] as Position);
-	 			this.leftToRightPosition((object)tempBody.relativaPosition[1] as Position);
+	 			this.leftToRightPosition(tempBody.relativaPosition[0]);
+	 			this.leftToRightPosition(tempBody.relativaPosition[1]);
 	 		}else{
 	 			this.leftToRightPosition(tempBody.position);
 	 			for(j=0; j<tempBody.actions.Length;j++){
@@ -153,6 +153,6 @@ public class Level {
 	 	}
 	 }
 	 public virtual void leftToRightPosition(Position p){
-	 	p.j = 22 - p.j;
+	 	p.j = GameControl.MAXJ - 1 - p.j;
 	 }
 }
