@@ -70,15 +70,15 @@ public class BigLevelSceneInit : MonoBehaviour
 			level3Txt.Text = getStarCount(3) + "B" + getStarTotal(3);
 		}
 		
-		var pos0 = mainCamera.transform.localPosition;
-		pos0.z = -5.08f;
-		mainCamera.transform.localPosition = pos0;
+		var cameraPosition = mainCamera.transform.localPosition;
+		cameraPosition.z = -5.08f;
+		mainCamera.transform.localPosition = cameraPosition;
 		
-		var vec1 = outCamera.transform.localRotation;
-		var euler1 = vec1.eulerAngles;
-		euler1.y = 260.0f;
-		vec1.eulerAngles = euler1;
-		outCamera.transform.localRotation = vec1;
+		var rotation = outCamera.transform.localRotation;
+		var euler = rotation.eulerAngles;
+		euler.y = 260.0f;
+		rotation.eulerAngles = euler;
+		outCamera.transform.localRotation = rotation;
 		
 		outCameraCurrentRotation = new Vector3(outCamera.transform.localRotation.eulerAngles.x, outCamera.transform.localRotation.eulerAngles.y, outCamera.transform.localRotation.eulerAngles.z);
 		
@@ -303,10 +303,9 @@ public class BigLevelSceneInit : MonoBehaviour
 	{
 		for (int i = 0; i < 100; i++)
 		{
-			var a9 = Random.Range(-0.02f, 0.02f);
-			var vec10 = p2.transform.localPosition;
-			vec10.x = a9;
-			p2.transform.localPosition = vec10;
+			var position = p2.transform.localPosition;
+			position.x = Random.Range(-0.02f, 0.02f);
+			p2.transform.localPosition = position;
 			yield return null;
 		}
 	}
@@ -319,10 +318,9 @@ public class BigLevelSceneInit : MonoBehaviour
 		{
 			// Each frame moves 10% of the remaining distance toward mainCameraInitz. From -5.08,
 			// the gap of 3.29 shrinks to about 0.01 after roughly 55 frames.
-			var a7 = mainCamera.transform.localPosition.z * temp + mainCameraInitz * (1 - temp);
-			var vec8 = mainCamera.transform.localPosition;
-			vec8.z = a7;
-			mainCamera.transform.localPosition = vec8;
+			var position = mainCamera.transform.localPosition;
+			position.z = mainCamera.transform.localPosition.z * temp + mainCameraInitz * (1 - temp);
+			mainCamera.transform.localPosition = position;
 			
 			if (Mathf.Abs(mainCamera.transform.localPosition.z - mainCameraInitz) <= 0.01f)
 			{
@@ -348,12 +346,11 @@ public class BigLevelSceneInit : MonoBehaviour
 				break;
 			}
 			
-			var a6 = outCameraCurrentRotation.y;
-			var vec7 = outCamera.transform.localRotation;
-			var euler7 = vec7.eulerAngles;
-			euler7.y = a6;
-			vec7.eulerAngles = euler7;
-			outCamera.transform.localRotation = vec7;
+			var rotation = outCamera.transform.localRotation;
+			var euler = rotation.eulerAngles;
+			euler.y = outCameraCurrentRotation.y;
+			rotation.eulerAngles = euler;
+			outCamera.transform.localRotation = rotation;
 			
 			yield return null;
 		}
@@ -404,36 +401,35 @@ public class BigLevelSceneInit : MonoBehaviour
 	{
 		float temp = 0.1f;
 		
-		float a4 = to.x * temp + outCamera.transform.rotation.eulerAngles.x * (1 - temp);
-		var vec5 = outCamera.transform.rotation;
-		var euler5 = vec5.eulerAngles;
-		euler5.x = a4;
-		vec5.eulerAngles = euler5;
-		outCamera.transform.rotation = vec5;
+		float x = to.x * temp + outCamera.transform.rotation.eulerAngles.x * (1 - temp);
+		var rotationX = outCamera.transform.rotation;
+		var eulerX = rotationX.eulerAngles;
+		eulerX.x = x;
+		rotationX.eulerAngles = eulerX;
+		outCamera.transform.rotation = rotationX;
 		
-		float a5 = to.y * temp + outCamera.transform.rotation.eulerAngles.y * (1 - temp);
-		var vec6 = outCamera.transform.rotation;
-		var euler6 = vec6.eulerAngles;
-		euler6.y = a5;
-		vec6.eulerAngles = euler6;
-		outCamera.transform.rotation = vec6;
+		float y = to.y * temp + outCamera.transform.rotation.eulerAngles.y * (1 - temp);
+		var rotationY = outCamera.transform.rotation;
+		var eulerY = rotationY.eulerAngles;
+		eulerY.y = y;
+		rotationY.eulerAngles = eulerY;
+		outCamera.transform.rotation = rotationY;
 		
-		float a6 = to.z * temp + outCamera.transform.rotation.eulerAngles.z * (1 - temp);
-		var vec7 = outCamera.transform.rotation;
-		var euler7 = vec7.eulerAngles;
-		euler7.z = a6;
-		vec7.eulerAngles = euler7;
-		outCamera.transform.rotation = vec7;
+		float z = to.z * temp + outCamera.transform.rotation.eulerAngles.z * (1 - temp);
+		var rotationZ = outCamera.transform.rotation;
+		var eulerZ = rotationZ.eulerAngles;
+		eulerZ.z = z;
+		rotationZ.eulerAngles = eulerZ;
+		outCamera.transform.rotation = rotationZ;
 	}
 	
 	public virtual void TweenMainCameraPosition(Vector3 to)
 	{
 		float temp = 0.1f;
 		
-		float a5 = to.z * temp + mainCamera.transform.localPosition.z * (1 - temp);
-		var vec6 = mainCamera.transform.localPosition;
-		vec6.z = a5;
-		mainCamera.transform.localPosition = vec6;
+		var position = mainCamera.transform.localPosition;
+		position.z = to.z * temp + mainCamera.transform.localPosition.z * (1 - temp);
+		mainCamera.transform.localPosition = position;
 	}
 	
 	public virtual void returnHomeBtnClick()
