@@ -102,23 +102,23 @@ public class GameSceneInit : UnityEngine.MonoBehaviour
 		GameControl.instance.Play();
 		// Places the buttons for the chosen resolution string. Any other value leaves the
 		// positions set in the scene.
-		string _switch0 = GameVO.resolution;
-		if (_switch0 == "960:640")
+		string resolution = GameVO.resolution;
+		if (resolution == "960:640")
 		{
 			pauseBtn.transform.localPosition = new UnityEngine.Vector3(448.665f, -287.0175f, -0.001335144f);
 			winReturnLevelBtn.transform.localPosition = new UnityEngine.Vector3(426.8f, -305.8f, -54.08f);
 		}
-		else if (_switch0 == "800:480")
+		else if (resolution == "800:480")
 		{
 			pauseBtn.transform.localPosition = new UnityEngine.Vector3(501.26f, -287.0175f, -0.001335144f);
 			winReturnLevelBtn.transform.localPosition = new UnityEngine.Vector3(466.7f, -298.3f, -78.7f);
 		}
-		else if (_switch0 == "854:480")
+		else if (resolution == "854:480")
 		{
 			pauseBtn.transform.localPosition = new UnityEngine.Vector3(536.2f, -287.0175f, -0.001335144f);
 			winReturnLevelBtn.transform.localPosition = new UnityEngine.Vector3(497.9f, -300.5f, -78.7f);
 		}
-		else if (_switch0 == "others")
+		else if (resolution == "others")
 		{
 			pauseBtn.transform.localPosition = new UnityEngine.Vector3(536.2f, -287.0175f, -0.001335144f);
 			winReturnLevelBtn.transform.localPosition = new UnityEngine.Vector3(497.9f, -300.5f, -78.7f);
@@ -141,29 +141,28 @@ public class GameSceneInit : UnityEngine.MonoBehaviour
 		int backTemp = back;
 		int leftTemp = left;
 		int rightTemp = right;
-		string _switch1 = forward;
-		if (_switch1 == "up")
+		if (forward == "up")
 		{
 			top = frontTemp;
 			front = bottomTemp;
 			bottom = backTemp;
 			back = topTemp;
 		}
-		else if (_switch1 == "down")
+		else if (forward == "down")
 		{
 			top = backTemp;
 			front = topTemp;
 			bottom = frontTemp;
 			back = bottomTemp;
 		}
-		else if (_switch1 == "left")
+		else if (forward == "left")
 		{
 			top = rightTemp;
 			right = bottomTemp;
 			bottom = leftTemp;
 			left = topTemp;
 		}
-		else if (_switch1 == "right")
+		else if (forward == "right")
 		{
 			top = leftTemp;
 			right = topTemp;
@@ -364,8 +363,7 @@ public class GameSceneInit : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds(0.5f);
 		SoundManager.instance.playSound(SoundManager.STAR);
 		star1.SetActiveRecursively(true);
-		UnityEngine.GameObject newParticle = null;
-		newParticle = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(starPaticle);
+		UnityEngine.GameObject newParticle = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(starPaticle);
 		newParticle.transform.parent = winPanel.transform;
 		newParticle.transform.localPosition = new UnityEngine.Vector3(-80f, 27f, -30f);
 		UnityEngine.Quaternion particleRotation = newParticle.transform.localRotation;
@@ -451,40 +449,40 @@ public class GameSceneInit : UnityEngine.MonoBehaviour
 
 	public virtual void setStepTxt(int s)
 	{
-		string levelStr = string.Empty;
+		string stepStr = string.Empty;
 		// Pads the count to three digits: 7 gives "007", 42 gives "042". Values of 100 or more are
 		// shown unpadded.
 		if (s < 10)
 		{
-			levelStr = ("00" + s);
+			stepStr = ("00" + s);
 		}
 		else if (s < 100)
 		{
-			levelStr = ("0" + s);
+			stepStr = ("0" + s);
 		}
 		else
 		{
-			levelStr = (string.Empty + s);
+			stepStr = (string.Empty + s);
 		}
-		((SpriteText)stepTxt.GetComponent("SpriteText")).Text = levelStr;
+		((SpriteText)stepTxt.GetComponent("SpriteText")).Text = stepStr;
 	}
 
 	public virtual void setWinStepTxt(int s)
 	{
-		string levelStr = string.Empty;
+		string stepStr = string.Empty;
 		if (s < 10)
 		{
-			levelStr = ("00" + s);
+			stepStr = ("00" + s);
 		}
 		else if (s < 100)
 		{
-			levelStr = ("0" + s);
+			stepStr = ("0" + s);
 		}
 		else
 		{
-			levelStr = (string.Empty + s);
+			stepStr = (string.Empty + s);
 		}
-		((SpriteText)winStepTxt.GetComponent("SpriteText")).Text = levelStr;
+		((SpriteText)winStepTxt.GetComponent("SpriteText")).Text = stepStr;
 	}
 
 	public virtual void enShowPausePanel()
