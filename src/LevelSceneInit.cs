@@ -34,7 +34,7 @@ public class LevelSceneInit : UnityEngine.MonoBehaviour
 		int currentLevel = switchGlobalLevelToLocalLevel(UnityEngine.PlayerPrefs.GetInt("currentLevel"));
 		if (currentBigLevel == 1) 
 		{
-			container = ((IUIObject)list.CreateItem(container1)).gameObject;
+			container = list.CreateItem(container1).gameObject;
 			sky.renderer.material.mainTexture = sky1;
 			// Scroll fractions place the list near the band holding the current level; levels
 			// outside every band keep the default scroll.
@@ -44,7 +44,7 @@ public class LevelSceneInit : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (currentLevel >= 21 && currentLevel <= 33) 
+				if (currentLevel >= 21 && currentLevel <= GameVO.level1TotalNum) 
 				{
 					list.ScrollListTo(0.64f);
 				}
@@ -54,7 +54,7 @@ public class LevelSceneInit : UnityEngine.MonoBehaviour
 		{
 			if (currentBigLevel == 2) 
 			{
-				container = ((IUIObject)list.CreateItem(container2)).gameObject;
+				container = list.CreateItem(container2).gameObject;
 				sky.renderer.material.mainTexture = sky2;
 				if (currentLevel >= 11 && currentLevel < 19) 
 				{
@@ -62,7 +62,7 @@ public class LevelSceneInit : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					if (currentLevel >= 19 && currentLevel <= 26) 
+					if (currentLevel >= 19 && currentLevel <= GameVO.level2TotalNum) 
 					{
 						list.ScrollListTo(0.773f);
 					}
@@ -72,7 +72,7 @@ public class LevelSceneInit : UnityEngine.MonoBehaviour
 			{
 				if (currentBigLevel == 3) 
 				{
-					container = ((IUIObject)list.CreateItem(container3)).gameObject;
+					container = list.CreateItem(container3).gameObject;
 					sky.renderer.material.mainTexture = sky3;
 					if (currentLevel >= 12 && currentLevel < 22) 
 					{
@@ -92,7 +92,7 @@ public class LevelSceneInit : UnityEngine.MonoBehaviour
 							}
 							else
 							{
-								if (currentLevel >= 42 && currentLevel <= 50) 
+								if (currentLevel >= 42 && currentLevel <= GameVO.level3TotalNum) 
 								{
 									list.ScrollListTo(0.846f);
 								}
@@ -114,7 +114,7 @@ public class LevelSceneInit : UnityEngine.MonoBehaviour
 		}
 		int totalLevel = getCurrentTotalLevel();
 		levels = new UnityEngine.GameObject[totalLevel];
-		UnityEngine.Component[] buttons = ((UnityEngine.Component)list).GetComponentsInChildren(typeof(UIButton));
+		UnityEngine.Component[] buttons = list.GetComponentsInChildren(typeof(UIButton));
 		for (int i = 0; i < buttons.Length; i++) 
 		{
 			UnityEngine.Component b = buttons[i];

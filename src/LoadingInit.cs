@@ -18,28 +18,28 @@ public class LoadingInit : UnityEngine.MonoBehaviour
 		case "960:640":
 			break;
 		case "800:480":
-			bg.transform.localPosition = new UnityEngine.Vector3(0, (float)- 32.63, (float)498.65);
-			t.transform.localPosition = new UnityEngine.Vector3(149, (float)- 231.7, (float)498.65);
+			bg.transform.localPosition = new UnityEngine.Vector3(0, -32.63f, 498.65f);
+			t.transform.localPosition = new UnityEngine.Vector3(149, -231.7f, 498.65f);
 			break;
 		case "854:480":
-			bg.transform.localPosition = new UnityEngine.Vector3(0, (float)- 49.9, (float)466.11);
-			t.transform.localPosition = new UnityEngine.Vector3(149, (float)- 211.8, 466);
+			bg.transform.localPosition = new UnityEngine.Vector3(0, -49.9f, 466.11f);
+			t.transform.localPosition = new UnityEngine.Vector3(149, -211.8f, 466);
 			break;
 		case "others":
-			bg.transform.localPosition = new UnityEngine.Vector3(0, (float)- 49.9, (float)466.11);
-			t.transform.localPosition = new UnityEngine.Vector3(149, (float)- 211.8, 466);
+			bg.transform.localPosition = new UnityEngine.Vector3(0, -49.9f, 466.11f);
+			t.transform.localPosition = new UnityEngine.Vector3(149, -211.8f, 466);
 			break;
 		}
 		// Kept across scene loads so SceneManager can reach it through the static instance.
-		UnityEngine.Object.DontDestroyOnLoad(((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(gameObject);
 		changeTexture();
 		LoadingInit.instance = this;
-		((UnityEngine.Component)this).gameObject.camera.depth = 5;
+		gameObject.camera.depth = 5;
 		// A short wait lets the loading screen render before the async load begins.
 		yield return new UnityEngine.WaitForSeconds(0.2f);
 		UnityEngine.AsyncOperation asyncOperation = UnityEngine.Application.LoadLevelAsync("zMainMenuScene");
 		yield return asyncOperation;
-		((UnityEngine.Component)this).gameObject.camera.depth = -5;
+		gameObject.camera.depth = -5;
 	}
 	public virtual void changeTexture () 
 	{

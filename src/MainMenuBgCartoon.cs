@@ -17,9 +17,9 @@ public class MainMenuBgCartoon : UnityEngine.MonoBehaviour
 			aY = -1;
 		}
 		double angle = aY * 129;
-		UnityEngine.Vector3 localPosition = ((UnityEngine.Component)this).transform.localPosition;
+		UnityEngine.Vector3 localPosition = transform.localPosition;
 		localPosition.x = (float)angle;
-		((UnityEngine.Component)this).transform.localPosition = localPosition;
+		transform.localPosition = localPosition;
 	}
 	public virtual void Main () 
 	{

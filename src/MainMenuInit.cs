@@ -30,7 +30,7 @@ public class MainMenuInit : UnityEngine.MonoBehaviour
 		case "960:640":
 			break;
 		case "800:480":
-			btnsPannel.localPosition = new UnityEngine.Vector3((float)340.6, 0, 0);
+			btnsPannel.localPosition = new UnityEngine.Vector3(340.6f, 0, 0);
 			break;
 		case "854:480":
 			btnsPannel.localPosition = new UnityEngine.Vector3(380, 0, 0);

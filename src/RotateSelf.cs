@@ -4,7 +4,7 @@ public class RotateSelf : UnityEngine.MonoBehaviour
 	public float speed = 0;
 	public virtual void Update () 
 	{
-		((UnityEngine.Component)this).transform.Rotate(0, 0, speed * 4);
+		transform.Rotate(0, 0, speed * 4);
 	}
 	public virtual void Main () 
 	{

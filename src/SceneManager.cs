@@ -10,7 +10,7 @@ public class SceneManager : UnityEngine.MonoBehaviour
 	{
 		// Fades music out and raises the loading overlay before anything else loads.
 		SoundManager.instance.StartCoroutine_Auto(SoundManager.instance.stopBg());
-		((UnityEngine.Component)LoadingInit.instance).gameObject.camera.depth = 5;
+		LoadingInit.instance.gameObject.camera.depth = 5;
 		// The movie scene gets no new artwork.
 		if (UnityEngine.Application.loadedLevelName != "zPlayMovieScene") 
 		{
@@ -29,7 +29,7 @@ public class SceneManager : UnityEngine.MonoBehaviour
 			yield return asyncOperation;
 			asyncOperation = UnityEngine.Application.LoadLevelAsync(name);
 			yield return asyncOperation;
-			((UnityEngine.Component)LoadingInit.instance).gameObject.camera.depth = -5;
+			LoadingInit.instance.gameObject.camera.depth = -5;
 			// A pending ad is shown only on arrival at menu or map scenes, then the flag is
 			// cleared.
 			if (GameVO.isOpenAch) 
@@ -46,13 +46,13 @@ public class SceneManager : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.AsyncOperation asyncOperation = UnityEngine.Application.LoadLevelAsync("zGameScene");
 		yield return asyncOperation;
-		((UnityEngine.Component)LoadingInit.instance).gameObject.camera.depth = -5;
+		LoadingInit.instance.gameObject.camera.depth = -5;
 	}
 	public virtual System.Collections.IEnumerator endMovieCallBack () 
 	{
 		UnityEngine.AsyncOperation asyncOperation = UnityEngine.Application.LoadLevelAsync("zMainMenuScene");
 		yield return asyncOperation;
-		((UnityEngine.Component)LoadingInit.instance).gameObject.camera.depth = -5;
+		LoadingInit.instance.gameObject.camera.depth = -5;
 	}
 	public virtual void Main () 
 	{

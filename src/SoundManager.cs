@@ -88,7 +88,7 @@ public class SoundManager : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		buttonSound.Play(((ulong)0));
+		buttonSound.Play(0);
 	}
 	public virtual void playSound (string type) 
 	{
@@ -139,7 +139,7 @@ public class SoundManager : UnityEngine.MonoBehaviour
 		else if (type == SoundManager.MOVE) 
 		{
 			// Picks one of the move clips at random, using the exclusive upper bound of Range.
-			asource = moveSounds[UnityScript.Lang.UnityBuiltins.parseInt(UnityEngine.Random.Range(0, moveSounds.Length))];
+			asource = moveSounds[UnityEngine.Random.Range(0, moveSounds.Length)];
 		}
 		else if (type == SoundManager.LITTLEMOVE) 
 		{

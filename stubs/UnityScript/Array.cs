@@ -26,6 +26,5 @@ namespace UnityScript.Lang
 	public static class UnityBuiltins
 	{
 		public static int parseInt(string value) { return int.Parse(value, CultureInfo.InvariantCulture); }
-		public static int parseInt(float value) { return (int)value; }
 	}
 }
