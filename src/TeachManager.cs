@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityScript.Lang;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class TeachManager : MonoBehaviour
@@ -41,7 +40,6 @@ public class TeachManager : MonoBehaviour
     public static float LENGTH = 3f;
     public virtual string getNextStep()
     {
-        var self_ = this;
         // Once the route is used up, the block is destroyed and an empty string marks the end.
         // Later calls land here again, because nowIndex is never reset.
         if (nowIndex >= level1.length)
@@ -53,9 +51,9 @@ public class TeachManager : MonoBehaviour
         {
             // The post-increment advances the route before the animation starts, so a new request
             // during a running tip returns the following move and starts a second coroutine.
-            var i = ((string)RuntimeServices.Coerce(level1[nowIndex++], typeof(string)));
-            StartCoroutine_Auto(self_.rotate(i));
-            return i;
+            var step = (string)level1[nowIndex++];
+            StartCoroutine_Auto(rotate(step));
+            return step;
         }
     }
     private IEnumerator rotate(string forward)
@@ -179,24 +177,24 @@ public class TeachManager : MonoBehaviour
         // If forward matches no direction, axis stays zero and the loop only spends frames without
         // moving the block.
         float currentRotateAngle = 0;
-        float tmptAngle = 0;
+        float stepAngle = 0;
         while (true)
         {
             // Each step grows by rotateAngle, so the tip speeds up as it falls. currentRotateAngle
             // is the running total already applied.
-            tmptAngle += rotateAngle;
-            currentRotateAngle += tmptAngle;
+            stepAngle += rotateAngle;
+            currentRotateAngle += stepAngle;
             if (currentRotateAngle >= 90)
             {
                 // Clamp the last step so the total is exactly 90 degrees. With rotateAngle 1.5 the
                 // steps are 1.5, 3, 4.5 … 15, which add up to 82.5. The next step of 16.5 would
                 // reach 99, so it is cut to 16.5 - 99 + 90 = 7.5.
-                coffin.transform.RotateAround(new Vector3(pointX, 0, pointZ), axis, (tmptAngle - currentRotateAngle + 90));
+                coffin.transform.RotateAround(new Vector3(pointX, 0, pointZ), axis, (stepAngle - currentRotateAngle + 90));
                 break;
             }
             else
             {
-                coffin.transform.RotateAround(new Vector3(pointX, 0, pointZ), axis, tmptAngle);
+                coffin.transform.RotateAround(new Vector3(pointX, 0, pointZ), axis, stepAngle);
                 // Waiting for the physics tick spreads the tip over about 11 fixed updates, so the
                 // speed does not depend on the render frame rate.
                 yield return new WaitForFixedUpdate();
