@@ -612,18 +612,18 @@ public class GameControl : MonoBehaviour
 				{
 					// Swipe angle in degrees, with every sector shifted by f = 20: -25..65 is
 					// right, 65..155 is up, -155..-25 is down, the rest is left.
-					float tan = Mathf.Atan2(touch.position.y - sy, touch.position.x - sx) * 180 / Mathf.PI;
+					float angle = Mathf.Atan2(touch.position.y - sy, touch.position.x - sx) * 180 / Mathf.PI;
 					sx = touch.position.x;
 					sy = touch.position.y;
 					isPaused = true;
 					int f = 20;
-					if (tan >= - 45 + f && tan < 45 + f)
+					if (angle >= - 45 + f && angle < 45 + f)
 						StartCoroutine(rotate(RIGHT));
-					else if (tan >= 45 + f && tan <= 135 + f)
+					else if (angle >= 45 + f && angle <= 135 + f)
 						StartCoroutine(rotate(UP));
-					else if (tan < - 45 + f && tan > - 135 + f)
+					else if (angle < - 45 + f && angle > - 135 + f)
 						StartCoroutine(rotate(DOWN));
-					else if (tan >= - 135 + f || tan <= - 135 + f)
+					else if (angle >= - 135 + f || angle <= - 135 + f)
 						StartCoroutine(rotate(LEFT));
 					// A swipe gives only one move. A new touch must begin before another move, and
 					// doubleMoveFlag doubles the distance needed within the same touch.
